@@ -1,0 +1,9 @@
+namespace SelbeTro.DataProcess.DataQuery
+{
+    /// <summary>
+    /// Declares no members and is visible only inside this assembly.
+    /// </summary>
+    class DecimalColumnValueBetweenDataTableQuery
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace SelbeTro.Extensions
+{
+    /// <summary>
+    /// Declares no members.
+    /// </summary>
+    public class Global
+    {
+    }
+}

@@ -1,0 +1,7 @@
+using SelbeTro.Automation;
+
+namespace SelbeTro.Samples.AddonSample
+{
+    public class Global
+    { }
+}

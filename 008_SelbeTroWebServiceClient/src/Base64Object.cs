@@ -1,0 +1,48 @@
+using System;
+using System.IO;
+using System.Text;
+using System.Drawing;
+using System.Runtime.Serialization.Formatters.Binary;
+
+namespace SelbeTro.WebService.Client {
+    public class Base64Object {
+
+        public static byte[] ToBytes( string base64str ) {
+            return Convert.FromBase64String( base64str );
+        }
+
+        public static string ToString( string base64str ) {
+            return Encoding.ASCII.GetString( Convert.FromBase64String( base64str ) );
+        }
+
+        public static Object ToObject( string base64str ) {
+            if ( string.IsNullOrEmpty( base64str ) )
+                return null;
+
+            int pos = base64str.IndexOf( ':' );
+            int len = Convert.ToInt32( base64str.Substring( 0, pos ) );
+
+            byte[] data = Convert.FromBase64String( base64str.Substring( pos + 1 ) );
+            MemoryStream buf = new MemoryStream( data, 0, len );
+
+            BinaryFormatter _FormatterA = new BinaryFormatter();
+            Object obj = _FormatterA.Deserialize( buf );
+
+            return obj;
+        }
+
+        public static Image ToImage( string base64str ) {
+            using ( MemoryStream buf = new MemoryStream( Convert.FromBase64String( base64str ) ) ) {
+                return Image.FromStream( buf );
+            }
+        }
+
+        public static Icon ToIcon( string base64str ) {
+            using ( MemoryStream buf = new MemoryStream( Convert.FromBase64String( base64str ) ) ) {
+                return new Icon( buf );
+            }
+        }
+
+    }
+
+}
