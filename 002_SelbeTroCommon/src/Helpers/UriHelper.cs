@@ -34,15 +34,13 @@ namespace SelbeTro.Common.Helpers
         {
             // An absolute second argument is returned unchanged and the base is ignored.
             Uri relatvieUri = new Uri(relatvieUrl, UriKind.RelativeOrAbsolute);
-            if (relatvieUri.IsAbsoluteUri)
+            // A root-relative link ("/a/b.html") is resolved against the base too (Mono reads it as a file path).
+            if (relatvieUri.IsAbsoluteUri && !relatvieUrl.StartsWith("/"))
                 return relatvieUri;
             else
                 if (absoluteReferUrl != null && absoluteReferUrl.IsAbsoluteUri)
                 {
-                    if (absoluteReferUrl.AbsolutePath.EndsWith("/") || absoluteReferUrl.AbsolutePath.EndsWith("\\"))
-                        return new Uri(absoluteReferUrl, absoluteReferUrl.AbsolutePath + relatvieUrl);
-                    else
-                        return new Uri(absoluteReferUrl, absoluteReferUrl.AbsolutePath + "/" + relatvieUrl);
+                    return new Uri(absoluteReferUrl, relatvieUrl);
                 }
                 else
                 {

@@ -17,7 +17,7 @@ namespace SelbeTro.Common.Repository
         }
 
         public RepositoryException(IRepository repository, string message)
-            : this(repository, message, null)
+            : this(repository, message, (Exception)null)
         {
         }
         /// <summary>
