@@ -101,8 +101,8 @@ namespace SelbeTro.Automation
 				// The cap is 1 plan for trial and 10 for professional; other editions have no cap.
 				// An over-cap plan is logged and dropped without an exception, and the timer is
 				// not reset.
-				if ((License.AppLicense.Default.IsTrial && _plans.Count >= 1)
-				|| (License.AppLicense.Default.IsProfessional && _plans.Count >= 10))
+				if ((SelbeTro.Common.License.AppLicense.Default.IsTrial && _plans.Count >= 1)
+				|| (SelbeTro.Common.License.AppLicense.Default.IsProfessional && _plans.Count >= 10))
 				{
 					AutomationLogger.Current.Write(I18N._("m_exceed_maxplan"));
 					return;
@@ -177,7 +177,7 @@ namespace SelbeTro.Automation
 		public void Start()
         {
 			try { Reset(); }
-            catch (Exception ex) { throw new AutomationException(I18N._("m_error"), I18N._("m_start_failed"), ex); }
+            catch (Exception ex) { throw new AutomationOperationFailedException(I18N._("m_error"), I18N._("m_start_failed"), ex); }
             AutomationLogger.Current.Write(I18N._("m_start_success"));
 		}
 
@@ -203,7 +203,7 @@ namespace SelbeTro.Automation
 				}
 				if (clearplan) _plans.Clear();
 			}
-			catch (Exception ex) { throw new AutomationException(I18N._("m_error"), I18N._("m_close_failed"), ex); }
+			catch (Exception ex) { throw new AutomationOperationFailedException(I18N._("m_error"), I18N._("m_close_failed"), ex); }
 			AutomationLogger.Current.Write(I18N._("m_close_success"));
         }
 

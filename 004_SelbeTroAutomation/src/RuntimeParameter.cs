@@ -202,8 +202,8 @@ namespace SelbeTro.Automation
             XmlNode value = xml.SelectSingleNode( "Value" );
 
             if ( name == null ) throw new Exception("Invalid RuntimeParameter XML Element");
-            RuntimeParameter param = new RuntimeParameter( name.InnerText, value != null ? value.InnerText : null );
-            param.KeyWord = xml.SelectSingleNode( "Keyword" ) != null ? xml.SelectSingleNode( "Keyword" ).InnerText : null;
+            RuntimeParameter param = new RuntimeParameter( name.InnerText, value != null ? XmlCoder.Decode( value.InnerText ) : null );
+            param.KeyWord = xml.SelectSingleNode( "Keyword" ) != null ? XmlCoder.Decode( xml.SelectSingleNode( "Keyword" ).InnerText ) : null;
             // A Direction text that fails to parse is ignored, so the parameter keeps the
             // direction set by the constructor.
             try

@@ -135,8 +135,10 @@ namespace SelbeTro.Automation
             {
                 string keyword = paramNode.Attributes["KeywordType"] != null ? paramNode.Attributes["KeywordType"].Value : null;
                 string direction = paramNode.Attributes["Direction"] != null ? paramNode.Attributes["Direction"].Value : null;
-                iaction.SetParameter( paramNode.Attributes["Name"].Value, SelbeTro.Common.Coder.XmlCoder.Decode( paramNode.InnerText ), keyword, direction );
+                iaction.SetParameter( paramNode.Attributes["Name"].Value, SelbeTro.Common.Coder.XmlCoder.Decode( paramNode.InnerText ), direction, keyword );
             }
+            // Parameters read from the plan reach the action's fields before it runs.
+            iaction.ApplyBuiltInParameters();
 
             return iaction;
         }

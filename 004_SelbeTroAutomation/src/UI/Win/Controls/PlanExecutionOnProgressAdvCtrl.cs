@@ -131,9 +131,8 @@ namespace SelbeTro.Automation.UI.Win.Controls
             UpdateProgressIcon(false);
             UpdateLinkText(CommonMessage.ExecutionStart);
             _isrunning = false;
-            // Reports true whenever the run reaches its end, also after a failed step; only a
-            // cancel reports false. Handlers run on the worker thread, not the UI thread.
-            FireExecutionCompletedEvent(true);
+            // Reports whether every step succeeded; a cancel reports false. Handlers run on the worker thread, not the UI thread.
+            FireExecutionCompletedEvent(_executor != null && _executor.IsSuccessful);
         }
 
         public void UpdateCancel(DateTime time)

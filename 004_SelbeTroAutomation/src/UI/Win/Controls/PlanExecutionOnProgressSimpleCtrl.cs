@@ -169,8 +169,8 @@ namespace SelbeTro.Automation.UI.Win.Controls
             this.UpdateProgressIcon(false);
             this.UpdateLinkText("Run");
             _isrunning = false;            
-            // Completion is reported as successful here and as unsuccessful from UpdateCancel.
-            FireExecutionCompletedEvent(true);
+            // Completion reports the executor's result here and failure from UpdateCancel.
+            FireExecutionCompletedEvent(_executor != null && _executor.IsSuccessful);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

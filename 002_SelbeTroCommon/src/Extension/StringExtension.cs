@@ -1,0 +1,34 @@
+using System.Text.RegularExpressions;
+
+namespace SelbeTro.Common.Extension
+{
+    /// <summary>
+    /// Extension methods on strings and string arrays.
+    /// </summary>
+    public static class StringExtension
+    {
+        /// <summary>
+        /// Joins the items with the separator.
+        /// </summary>
+        public static string Contactnate(this string[] items, string separator)
+        {
+            return string.Join(separator, items);
+        }
+
+        /// <summary>
+        /// True for an optionally signed whole number such as "-12" or "7".
+        /// </summary>
+        public static bool IsInteger(this string text)
+        {
+            return text != null && Regex.IsMatch(text, @"^[+-]?\d+$");
+        }
+
+        /// <summary>
+        /// True for a whole number greater than zero.
+        /// </summary>
+        public static bool IsPositiveInteger(this string text)
+        {
+            return text != null && Regex.IsMatch(text, @"^\+?0*[1-9]\d*$");
+        }
+    }
+}

@@ -1,0 +1,58 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using SelbeTro.Automation;
+
+namespace SelbeTro.Tests
+{
+    /// <summary>
+    /// Helpers shared by the tests.
+    /// </summary>
+    static class TestSupport
+    {
+        /// <summary>
+        /// Runs a plan's actions over the context the way PlanExecutor.Run does (Execute itself
+        /// stops at the licence check).
+        /// </summary>
+        public static ExecutionContext RunActions(Plan plan, ExecutionContext context = null)
+        {
+            context = context ?? new ExecutionContext();
+            foreach (IAction action in plan.Actions)
+            {
+                if (action.HasOutput)
+                    context.ClearDefault();
+                action.Process(context);
+            }
+            return context;
+        }
+
+        public static string NewTempDir()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "selbetro-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            return dir;
+        }
+
+        public static T Find<T>(Control parent, string name) where T : Control
+        {
+            return (T)parent.Controls.Find(name, true).Single();
+        }
+
+        /// <summary>
+        /// Lets the message loop run until the condition holds or the time is out.
+        /// </summary>
+        public static bool WaitFor(Func<bool> condition, int milliseconds = 20000)
+        {
+            DateTime end = DateTime.Now.AddMilliseconds(milliseconds);
+            while (!condition())
+            {
+                if (DateTime.Now > end)
+                    return false;
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
+            return true;
+        }
+    }
+}
