@@ -2,7 +2,6 @@ using System.Data.Common;
 using System.Data.SqlClient;
 using System.Data.OleDb;
 using SelbeTro.Common;
-using SelbeTro.Common.Process;
 using SelbeTro.Common.Helpers;
 
 namespace SelbeTro.DataProcess

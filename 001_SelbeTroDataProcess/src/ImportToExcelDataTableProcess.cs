@@ -91,7 +91,7 @@ namespace SelbeTro.DataProcess
 			// A named sheet is found or appended; without a name the first sheet is used.
 			Excel.Worksheet s=HasDestSheetSpecified?GetWorkSheet(_destsheet,true):GetWorkSheet();
 			Write(s,data);
-			Marshal.ReleaseComObject(s);
+			if(Marshal.IsComObject(s)) Marshal.ReleaseComObject(s);
 			this.Close();
 
 			return _rowscopied;
@@ -160,7 +160,7 @@ namespace SelbeTro.DataProcess
 			if(withCreateTag)
 			{
 				// Appended after the current last sheet, so existing sheet order is kept.
-				targetsheet=(Excel.Worksheet)_workbook.Worksheets.Add(Type.Missing,Type.Missing,_workbook.Worksheets.Count+1,Type.Missing);
+				targetsheet=(Excel.Worksheet)_workbook.Worksheets.Add(Type.Missing,_workbook.Worksheets[_workbook.Worksheets.Count],Type.Missing,Type.Missing);
 				targetsheet.Name=sheetName;
 				return targetsheet;
 			}
@@ -322,7 +322,7 @@ namespace SelbeTro.DataProcess
 				}
 			}
 
-			Marshal.ReleaseComObject(sheet);
+			if(Marshal.IsComObject(sheet)) Marshal.ReleaseComObject(sheet);
 		}
 
 		protected override void  Dispose(bool isdisposing)

@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.Data.SqlClient;
 
-using SelbeTro.Common.UI.Utils;
 using SelbeTro.Common.Helpers;
 
 namespace SelbeTro.DataProcess

@@ -66,8 +66,8 @@ namespace SelbeTro.DataProcess
         }
 
         /// <summary>
-        /// Rows and columns come from the table, not the sheet: table row n is read from sheet row
-        /// n+1. An empty table returns 0, but the file is still opened, saved and closed.
+        /// Columns come from the table: table row n is read from sheet row n+1, and rows are added
+        /// up to the sheet's used rows. The file is opened, saved and closed.
         /// </summary>
         public override int  Process(DT.DataTable data)
         {
@@ -84,7 +84,7 @@ namespace SelbeTro.DataProcess
 
             this.Read(sheet, data);
 
-            System.Runtime.InteropServices.Marshal.ReleaseComObject(sheet);
+            if (System.Runtime.InteropServices.Marshal.IsComObject(sheet)) System.Runtime.InteropServices.Marshal.ReleaseComObject(sheet);
 
             // If Read throws, this is not reached and cleanup is left to Dispose.
             this.Close();
@@ -134,7 +134,7 @@ namespace SelbeTro.DataProcess
             }
             if (withCreateTag)
             {
-                sheet = (Worksheet)_workbook.Worksheets.Add(Missing.Value, Missing.Value, _workbook.Worksheets.Count + 1, Missing.Value);
+                sheet = (Worksheet)_workbook.Worksheets.Add(Missing.Value, _workbook.Worksheets[_workbook.Worksheets.Count], Missing.Value, Missing.Value);
                 sheet.Name = sheetName;
                 return sheet;
             }
@@ -227,22 +227,25 @@ namespace SelbeTro.DataProcess
                 foreach (DataRow row in data.Rows)
                 {
                     for (int i = 0; i < row.ItemArray.Length; i++)
-                        row[i] = sheet.Cells[step+top,indexs[i]+left];
+                        row[i] = ((Range)sheet.Cells[step+top,indexs[i]+left]).Value2;
                     step++;
                     _rowscopied++;
                 }
             }
             else
             {
+                // Rows are added for every used row of the sheet, so an empty table is filled.
+                while (data.Rows.Count < sheet.UsedRange.Rows.Count)
+                    data.Rows.Add(data.NewRow());
                 foreach (DataRow row in data.Rows)
                 {
                     for (int i = 0; i < row.ItemArray.Length; i++)
-                        row[i] = sheet.Cells[step + 1, i + 1];
+                        row[i] = ((Range)sheet.Cells[step + 1, i + 1]).Value2;
                     step++;
                     _rowscopied++;
                 }
             }
-            System.Runtime.InteropServices.Marshal.ReleaseComObject(sheet);
+            if (System.Runtime.InteropServices.Marshal.IsComObject(sheet)) System.Runtime.InteropServices.Marshal.ReleaseComObject(sheet);
         }
         #endregion
  

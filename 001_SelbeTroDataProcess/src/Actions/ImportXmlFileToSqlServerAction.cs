@@ -5,7 +5,6 @@ using System.Data.SqlClient;
 using SelbeTro.Automation;
 using SelbeTro.Common;
 using SelbeTro.Common.Repository;
-using SelbeTro.Common.Process;
 using SelbeTro.Common.Helpers;
 
 namespace SelbeTro.DataProcess.Actions

@@ -11,6 +11,12 @@ namespace SelbeTro.DataProcess.Actions
 	/// </summary>
 	public class StoreDataInExcelAction : AbstractAction
 	{
+		public const string RUNTIME_EXCEPTION = "StoreDataInExcelAction";
+		public const string PARAM_KEY_XLS = "xlsTargetRepositoryXml";
+		public const string CONTEXT_READ_XLS = "XlsTargetXmlString";
+		public const string PARAM_KEY_HDR = "writeHeader";
+		public const string CONTEXT_READ_HDR = "WriteHeader";
+
 		private RepositoryProfile _xls;
 		/// <summary>
 		/// Defaults to true; a header value found at run time replaces it.

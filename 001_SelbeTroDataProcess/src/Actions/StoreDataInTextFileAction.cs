@@ -8,7 +8,6 @@ using SelbeTro.Common;
 using SelbeTro.Common.Repository;
 
 using SelbeTro.Automation;
-using SelbeTro.Automation.Context;
 
 namespace SelbeTro.DataProcess.Actions
 {

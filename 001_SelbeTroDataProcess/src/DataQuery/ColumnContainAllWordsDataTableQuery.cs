@@ -18,9 +18,12 @@ namespace SelbeTro.DataProcess.DataQuery
         {
         }
 
+        public const string NAME = "ColumnContainAllWords";
+
+
         public override string Name
         {
-            get { return "ColumnContainAllWords"; }
+            get { return NAME; }
         }
 
         protected override bool CheckColumn(DataColumn column, out string msg)

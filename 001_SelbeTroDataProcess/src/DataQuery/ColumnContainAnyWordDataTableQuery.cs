@@ -19,9 +19,12 @@ namespace SelbeTro.DataProcess.DataQuery
         {
         }
 
+        public const string NAME = "ColumnContainAnyWord";
+
+
         public override string Name
         {
-            get { return "ColumnContainAnyWord"; }
+            get { return NAME; }
         }
 
         protected override bool CheckColumn(DataColumn column, out string msg)

@@ -21,9 +21,12 @@ namespace SelbeTro.DataProcess.DataQuery
             _regex = regex;
         }
 
+        public const string NAME = "ColumnRegxWordMatch";
+
+
         public string Name
         {
-            get { return "ColumnRegxWordMatch"; }
+            get { return NAME; }
         }
 
         public DataTable Query(DataTable source)

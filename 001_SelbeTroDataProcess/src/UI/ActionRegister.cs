@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using SelbeTro.Automation.Actions;
 using SelbeTro.Automation.Designer;
-using SelbeTro.Reports;
 
 namespace SelbeTro.DataProcess.UI
 {
