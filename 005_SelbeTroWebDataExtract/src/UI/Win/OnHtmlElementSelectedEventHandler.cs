@@ -1,4 +1,4 @@
-using SelbeTro.WebBrowserX;
+using SelbeTro.WebBrowserX.IE;
 
 namespace SelbeTro.WebDataExtract.UI.Win
 {
