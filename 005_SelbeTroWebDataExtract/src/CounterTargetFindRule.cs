@@ -16,7 +16,7 @@ namespace SelbeTro.WebDataExtract
         /// <summary>
         /// Pattern shown in Create's error message when a rule string cannot be parsed.
         /// </summary>
-        public const string REGX = @"^#[A-z][A-z0-9]*\[\d+\]$";
+        public const string REGX = @"^@[A-z][A-z0-9]*\[\d+\]$";
 
         string _expectedtag;
         /// <summary>

@@ -15,8 +15,11 @@ namespace SelbeTro.WebDataExtract {
         public static IWebDataExtractor GetExtractor(string type) {
             // Type names are compared ignoring case, so "HTML" and "Xml" are accepted. Any other
             // name throws NoSupportedExtractorException.
-            if (string.Equals(type, "html", StringComparison.CurrentCultureIgnoreCase)) return new WebDataExtract.Html.HtmlWebDataExtractor();
-            if (string.Equals(type, "html2", StringComparison.CurrentCultureIgnoreCase)) return new WebDataExtract.Html2.HtmlWebDataExtractor2();
+            // The actions' source types name the same extractors: the WinForms browser control
+            // ("WebBrowserControl", "IE", "auto") is "html"; IE's own browser ("IWebBrowser2") and
+            // pages read as files ("File") are "html2".
+            if (string.Equals(type, "html", StringComparison.CurrentCultureIgnoreCase) || type == "WebBrowserControl" || type == "IE" || type == "auto") return new WebDataExtract.Html.HtmlWebDataExtractor();
+            if (string.Equals(type, "html2", StringComparison.CurrentCultureIgnoreCase) || type == "IWebBrowser2" || type == "File") return new WebDataExtract.Html2.HtmlWebDataExtractor2();
             if (string.Equals(type, "xml", StringComparison.CurrentCultureIgnoreCase)) return new WebDataExtract.Xml.XmlWebDataExtractor();
             throw new NoSupportedExtractorException(type);
         }

@@ -1,7 +1,6 @@
 using System;
 using SelbeTro.Common.Extension;
 using System.Xml;
-using SelbeTro.Automation.Interop;
 
 namespace SelbeTro.WebDataExtract
 {
@@ -80,7 +79,7 @@ namespace SelbeTro.WebDataExtract
                         "\"TargetFindRules\"'s childnode \"Rules\" 's inner text value is in invalid format", ex);
                 }
             }
-            else if (string.Equals(type, "DefaultNodeSelectIndicator", StringComparison.CurrentCultureIgnoreCase))
+            else if (string.Equals(type, DefaultNodeSelectIndicator.TYPE, StringComparison.CurrentCultureIgnoreCase))
             {
                 indicator = new DefaultNodeSelectIndicator();
             }

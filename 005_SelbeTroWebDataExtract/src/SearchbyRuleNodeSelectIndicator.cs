@@ -3,7 +3,6 @@ using System.Xml;
 using System.Windows.Forms;
 
 using SelbeTro.Common;
-using SelbeTro.WebBrowserX.IE.BHO;
 using SelbeTro.WebDataExtract.Html;
 using SelbeTro.WebDataExtract.Html.IE;
 using SelbeTro.WebDataExtract.Xml;
@@ -16,7 +15,7 @@ namespace SelbeTro.WebDataExtract
     /// </summary>
     class SearchbyRuleNodeSelectIndicator : NodeSelectIndicator
     {
-        public const string TYPE = "SearchByRule";
+        public const string TYPE = "TargetFindRule";
 
         private TargetFindRuleChain _rules;
 
@@ -156,18 +155,17 @@ namespace SelbeTro.WebDataExtract
         }
 
         /// <summary>
-        /// Writes the Type attribute, then RuleString (the chain's string form), then the position
-        /// and keyword elements, in that order.
+        /// Writes the type attribute, then Rules (the chain's string form), then the position and
+        /// keyword elements, in that order.
         /// </summary>
         public override XmlElement ToXml(XmlDocument doc)
         {
             XmlElement root = doc.CreateElement("NodeSelector");
-            XmlAttribute tAttr = doc.CreateAttribute("Type");
-            // This literal must stay equal to TYPE, since both name the same selector type.
-            tAttr.Value = "SearchByRule";
+            XmlAttribute tAttr = doc.CreateAttribute("type");
+            tAttr.Value = TYPE;
             root.Attributes.Append(tAttr);
 
-            XmlElement ruleNode = doc.CreateElement("RuleString");
+            XmlElement ruleNode = doc.CreateElement("Rules");
             ruleNode.InnerText = _rules.ToString();
             root.AppendChild(ruleNode);
             

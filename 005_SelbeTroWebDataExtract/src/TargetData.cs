@@ -194,9 +194,9 @@ namespace SelbeTro.WebDataExtract
             // treats its first row as a header.
             rslt.HasFirstRowAsHeader = xml.HasAttribute("HasFirstRowAsHeader") ? bool.Parse(xml.Attributes["HasFirstRowAsHeader"].Value) : rslt.IsTabular;
 
-            // "//" searches the whole owning document, not just this element's children. Duplicate
-            // names are dropped by AddColumn.
-            XmlNodeList xl = xml.SelectNodes("//TargetDataColumn");
+            // The columns are the "column" children that ToXml writes. Duplicate names are dropped
+            // by AddColumn.
+            XmlNodeList xl = xml.SelectNodes("column");
             foreach (XmlNode vxl in xl) rslt.AddColumn(TargetDataColumn.FromXml((XmlElement)vxl));
 
             return rslt;

@@ -171,7 +171,7 @@ namespace SelbeTro.WebDataExtract
             TargetDataColumn tdc = new TargetDataColumn(col.InnerText);
             tdc.Caption = xml.SelectSingleNode("caption") != null ? xml.SelectSingleNode("caption").InnerText : null;
             tdc.DataType = xml.SelectSingleNode("datatype") != null ? GetDataType(xml.SelectSingleNode("datatype").InnerText) : typeof(string);
-            XmlElement selectIndicatorNode = xml.SelectSingleNode("selector") as XmlElement;
+            XmlElement selectIndicatorNode = xml.SelectSingleNode("NodeSelectIndicator|NodeSelector") as XmlElement;
             if (selectIndicatorNode != null)
                 tdc.Indicator = NodeSelectIndicatorBuilder.Build(selectIndicatorNode);
             tdc.TextRefinerName = xml.SelectSingleNode("textrefiner") != null ? xml.SelectSingleNode("textrefiner").InnerText : null;

@@ -40,12 +40,17 @@ namespace Mono.WebKit
 
         public virtual IDocument Owner { get { return _owner; } }
 
-        public INode Parent
+        /// <summary>
+        /// WinForms wraps whatever this gives into an HtmlElement, null included, so the root
+        /// element's parent is the document's root element, which is its own parent and has no
+        /// children (the way a page's top reports itself to the program).
+        /// </summary>
+        public virtual INode Parent
         {
             get
             {
                 HtmlNode parent = _node.ParentNode;
-                return parent == null || parent.NodeType == HtmlNodeType.Document ? null : _owner.Wrap(parent);
+                return parent == null || parent.NodeType == HtmlNodeType.Document ? (INode)_owner.Root : _owner.Wrap(parent);
             }
         }
 
@@ -100,7 +105,7 @@ namespace Mono.WebKit
             if (name == "click")
                 _owner.Click(this);
             else if (name == "mousedown")
-                for (Node n = this; n != null; n = (Node)n.Parent ?? (n == _owner ? null : _owner))
+                for (Node n = this; n != null; n = n == _owner ? null : n.Parent == _owner.Root ? _owner : (Node)n.Parent)
                     if (n.MouseDown != null) n.MouseDown(n, new NodeEventArgs(n));
         }
 
@@ -153,9 +158,9 @@ namespace Mono.WebKit
             }
         }
 
-        public string TagName { get { return _node.Name.ToUpperInvariant(); } }
+        public virtual string TagName { get { return _node.Name.ToUpperInvariant(); } }
 
-        public IElementCollection Children { get { return new NodeList(_node.ChildNodes.Where(n => n.NodeType == HtmlNodeType.Element).Select(n => _owner.Wrap(n))); } }
+        public virtual IElementCollection Children { get { return new NodeList(_node.ChildNodes.Where(n => n.NodeType == HtmlNodeType.Element).Select(n => _owner.Wrap(n))); } }
 
         public IElementCollection All { get { return new NodeList(_node.Descendants().Where(n => n.NodeType == HtmlNodeType.Element).Select(n => _owner.Wrap(n))); } }
 
@@ -174,9 +179,12 @@ namespace Mono.WebKit
         public string OuterHTML { get { return _node.OuterHtml; } set { throw new NotSupportedException(); } }
         public string OuterText { get { return InnerText; } set { InnerText = value; } }
 
+        /// <summary>
+        /// As IE does, "className" names the class attribute.
+        /// </summary>
         public string GetAttribute(string name)
         {
-            string value = _node.GetAttributeValue(name.ToLowerInvariant(), null);
+            string value = _node.GetAttributeValue(name == "className" ? "class" : name.ToLowerInvariant(), null);
             return value == null ? string.Empty : WebUtility.HtmlDecode(value);
         }
 
@@ -206,6 +214,24 @@ namespace Mono.WebKit
         public void ScrollIntoView(bool alignWithTop) { }
     }
 
+    /// <summary>
+    /// The document's root element: the parent of the page's top element.
+    /// </summary>
+    internal class RootElement : Element
+    {
+        internal RootElement(Document owner, HtmlNode node) : base(owner, node) { }
+
+        public override INode Parent { get { return this; } }
+
+        public override string TagName { get { return "#DOCUMENT"; } }
+
+        public override IElementCollection Children { get { return new NodeList(new INode[0]); } }
+
+        public override bool Equals(object obj) { return obj == this; }
+
+        public override int GetHashCode() { return ~_node.GetHashCode(); }
+    }
+
     internal class Document : Node, IDocument
     {
         private readonly WebBrowser _browser;
@@ -230,6 +256,10 @@ namespace Mono.WebKit
         }
 
         internal Element ScriptTarget { get; set; }
+
+        private RootElement _root;
+
+        internal RootElement Root { get { return _root ?? (_root = new RootElement(this, _node)); } }
 
         internal Node Wrap(HtmlNode node)
         {
@@ -300,7 +330,7 @@ namespace Mono.WebKit
         /// </summary>
         internal void Click(Node node)
         {
-            for (Node n = node; n != null; n = (Node)n.Parent)
+            for (Node n = node; n != null && n != Root; n = (Node)n.Parent)
                 n.RaiseClick();
             RaiseClick();
             HtmlNode html = node.HtmlNode;

@@ -24,11 +24,11 @@ namespace SelbeTro.Common.Extension
         }
 
         /// <summary>
-        /// True for a whole number greater than zero.
+        /// True for a whole number that is not negative, such as the 0-based index "0".
         /// </summary>
         public static bool IsPositiveInteger(this string text)
         {
-            return text != null && Regex.IsMatch(text, @"^\+?0*[1-9]\d*$");
+            return text != null && Regex.IsMatch(text, @"^\+?\d+$");
         }
     }
 }

@@ -30,5 +30,20 @@ namespace SelbeTro.Common.Helpers
         {
             return BitConverter.ToString(bytes);
         }
+
+        /// <summary>
+        /// The inverse of BytesToHexString and BytesToHexString2: "0x0AFF" and "0A-FF" both give
+        /// {0x0A, 0xFF}.
+        /// </summary>
+        public static byte[] HexStringToBytes(string hex)
+        {
+            hex = hex.Replace("-", string.Empty);
+            if (hex.StartsWith("0x", StringComparison.OrdinalIgnoreCase))
+                hex = hex.Substring(2);
+            byte[] bytes = new byte[hex.Length / 2];
+            for (int i = 0; i < bytes.Length; i++)
+                bytes[i] = Convert.ToByte(hex.Substring(i * 2, 2), 16);
+            return bytes;
+        }
     }
 }

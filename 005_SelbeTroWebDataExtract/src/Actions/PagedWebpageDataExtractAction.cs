@@ -132,7 +132,7 @@ namespace SelbeTro.WebDataExtract.Actions
                             //currenct page
                             int i= 0;
                             // Each pass opens a page, adds its rows to dt, reads the next-page
-                            // link from innerText and closes the page. i counts every pass, failed
+                            // link's href and closes the page. i counts every pass, failed
                             // ones included.
                             do
                             {
@@ -151,7 +151,7 @@ namespace SelbeTro.WebDataExtract.Actions
                                     //find next page
                                     if (_nextPagingFindRuleChain != null)
                                         link = srcExtractor.ExtractAttributeText(_nextPagingFindRuleChain.Rules,
-                                            "innerText");
+                                            "href");
 
                                     //重置查找规则开始位置，下次从1开始查找
                                     srcExtractor.Close();
@@ -163,9 +163,9 @@ namespace SelbeTro.WebDataExtract.Actions
                                     {
                                         break;
                                     }
-                                    // The link text is resolved with the current url as its base.
-                                    // That base is null after the first pass.
-                                    url = UriHelper.RepaireRelativeUrl(url, link);
+                                    // The link is resolved against the page it was read from: the
+                                    // browser's page on the first pass.
+                                    url = UriHelper.RepaireRelativeUrl(url ?? wb.Url, link);
                                 }
                                 catch
                                 {
@@ -234,7 +234,7 @@ namespace SelbeTro.WebDataExtract.Actions
                                     //find next page
                                     if (_nextPagingFindRuleChain != null)
                                         link = srcExtractor.ExtractAttributeText(_nextPagingFindRuleChain.Rules,
-                                            "innerText");
+                                            "href");
 
 
                                     srcExtractor.Close();

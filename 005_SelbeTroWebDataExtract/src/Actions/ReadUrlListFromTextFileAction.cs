@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using SelbeTro.Automation;
 using SelbeTro.Common.Repository;
-using SelbeTro.DataProcess.Files;
 using SelbeTro.WebDataExtract.UriSet;
 
 namespace SelbeTro.WebDataExtract.Actions

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using SelbeTro.Common;
 using SelbeTro.Automation;
 using SelbeTro.WebDataExtract.Html;
-using SelbeTro.WebDataExtract.WebOperation;
 
 namespace SelbeTro.WebDataExtract.Actions
 {

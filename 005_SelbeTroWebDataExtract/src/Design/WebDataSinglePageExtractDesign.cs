@@ -5,13 +5,10 @@ namespace SelbeTro.WebDataExtract.Design
     using SelbeTro.Automation;
     using SelbeTro.Automation.Workflow;
     using SelbeTro.Automation.Designer;
-    using SelbeTro.Automation.Test;
-    using SelbeTro.Applications;
     using SelbeTro.WebDataExtract.Actions;
     using SelbeTro.WebDataExtract.UriSet;
     using SelbeTro.Common.Repository;
     using SelbeTro.DataProcess.Actions;
-    using SelbeTro.EasyNode;
     using Resources = SelbeTro.WebDataExtract.Properties.Resources;
 
     /// <summary>

@@ -172,6 +172,9 @@ namespace SelbeTro.WebDataExtract.Html
                 throw new ArgumentException("The input type is not acceptable.");
 
             _webbrowser = wb;
+            // Navigating the adopted browser later (Open(Uri)) waits for its DocumentCompleted too.
+            _webbrowser.DocumentCompleted -= webBrowser_DocumentCompleted;
+            _webbrowser.DocumentCompleted += webBrowser_DocumentCompleted;
             // If the adopted browser's Url is null, IsSessionReady stays false and the session
             // Extract methods throw.
             _sessionUri = wb.Url;
@@ -264,9 +267,7 @@ namespace SelbeTro.WebDataExtract.Html
             if (_webbrowser == null)
             {
                 _webbrowser = new WebBrowser();
-                // Handlers are attached only when this class creates the browser. A browser
-                // adopted through Open(Object) never reports DocumentCompleted here, so navigating
-                // it through this method would time out.
+                // An adopted browser gets this handler in Open(Object).
                 _webbrowser.DocumentCompleted += new WebBrowserDocumentCompletedEventHandler(webBrowser_DocumentCompleted);
                 _webbrowser.ScriptErrorsSuppressed = true;
                 _webbrowser.Visible = false;

@@ -186,8 +186,9 @@ namespace SelbeTro.WebDataExtract.Html2
 
             _webbrowser = aBrowser;
             // LocationUrl must be an absolute URL or the Uri constructor throws. No event handlers
-            // are attached to this browser here.
+            // are attached to this browser here; its page is loaded, so the session is ready.
             _sessionUri = new Uri(aBrowser.LocationUrl);
+            _isWebpageReady = true;
         }
 
         /// <summary>

@@ -107,23 +107,24 @@ namespace SelbeTro.WebDataExtract.UriSet
         [MethodImpl(MethodImplOptions.NoInlining)]
         public System.Xml.XmlElement ToXml(System.Xml.XmlDocument doc)
         {
-            // Writes a type attribute "ValueList", the pattern, then one Value element per value
-            // in the order added.
+            // Writes a type attribute "ValueList", the pattern as UriText, then a ValueList with
+            // one Value element per value in the order added.
             XmlElement valuelist = doc.CreateElement(@"ValueListUriSet");
 
             XmlAttribute typeatt = doc.CreateAttribute(@"type");
             typeatt.InnerText = @"ValueList";
             valuelist.Attributes.Append(typeatt);
 
-            XmlElement urlexpr = doc.CreateElement(@"UrlExpression");
+            XmlElement urlexpr = doc.CreateElement(@"UriText");
             urlexpr.InnerText = _urlexpr;
             valuelist.AppendChild(urlexpr);
 
+            XmlElement values = (XmlElement)valuelist.AppendChild(doc.CreateElement(@"ValueList"));
             foreach(string val in _values)
             {
                 XmlElement valueele = doc.CreateElement(@"Value");
                 valueele.InnerText = val;
-                valuelist.AppendChild(valueele);
+                values.AppendChild(valueele);
             }
             return valuelist;
         }

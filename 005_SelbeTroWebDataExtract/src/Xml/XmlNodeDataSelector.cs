@@ -1,7 +1,6 @@
 using System;
 using System.Xml;
 
-using SelbeTro.Automation.Interop;
 using SelbeTro.Common.Helpers;
 
 namespace SelbeTro.WebDataExtract.Xml

@@ -356,7 +356,7 @@ namespace SelbeTro.WebDataExtract.Xml
             XmlElement find = null;
             // Only the descendants of sourceelement are searched, not the element itself. Each
             // child's subtree is searched in full before its next sibling.
-            foreach (XmlElement element in sourceelement.ChildNodes)
+            foreach (XmlElement element in sourceelement.SelectNodes("*"))
             {
                 find = TrytoScanHtmlNode(element, rule);
                 if (rule.IsFound)
@@ -376,7 +376,7 @@ namespace SelbeTro.WebDataExtract.Xml
             XmlElement find = null;
             if (_xmldoc.LastChild != null)
             {
-                foreach (XmlElement element in _xmldoc.LastChild.ChildNodes)
+                foreach (XmlElement element in _xmldoc.LastChild.SelectNodes("*"))
                 {
                     find = TrytoScanHtmlNode(element, rule);
                     if (rule.IsFound)
@@ -396,7 +396,7 @@ namespace SelbeTro.WebDataExtract.Xml
             if (rule.Match(node))
                 if (rule.IsFound) return node;
             XmlElement find = null;
-            foreach (XmlElement element in node.ChildNodes)
+            foreach (XmlElement element in node.SelectNodes("*"))
             {
                 find = TrytoScanHtmlNode(element, rule);
                 if (rule.IsFound)
@@ -433,7 +433,7 @@ namespace SelbeTro.WebDataExtract.Xml
         {
             var extractCount = 0;
             // Each direct child element of the target becomes one candidate row.
-            foreach (XmlElement node in targetnode.ChildNodes)
+            foreach (XmlElement node in targetnode.SelectNodes("*"))
             {
                 var row = table.NewRow();
                 if (FillDataRow(row, node, columns))

@@ -1,7 +1,5 @@
 using System.Windows.Forms;
 
-using SelbeTro.WebDataExtract.Html.Source;
-using SelbeTro.WebDataExtract.Templates;
 
 namespace SelbeTro.WebDataExtract.Html.Extract
 {

@@ -65,7 +65,8 @@ namespace SelbeTro.WebDataExtract.Html.IE
         /// </summary>
         public static string GenerateIndexPathString(HtmlElement node)
         {
-            if (node == null) return String.Empty;
+            // A node that reports itself as its own parent is the top, as in ComputeCounterValue.
+            if (node == null || node.Parent == node) return String.Empty;
             // A table whose parent has a caption child adds no step of its own, so the path ends
             // at that parent.
             if (String.Equals(node.TagName, "table") && node.Parent != null && HasChild(node.Parent, "caption"))
@@ -271,7 +272,7 @@ namespace SelbeTro.WebDataExtract.Html.IE
             while (cur != null)
             {
                 if (String.Equals(cur.TagName, "iframe", StringComparison.CurrentCultureIgnoreCase)) return cur;
-                else cur = cur.Parent;
+                else cur = cur.Parent == cur ? null : cur.Parent;
             }
             return null;
         }
@@ -286,7 +287,7 @@ namespace SelbeTro.WebDataExtract.Html.IE
         {
             if (node == null) return null;
             if (IsSameTag(node, tagname)) return node;
-            return TrytoFindTagFromParent(node.Parent, tagname);
+            return node.Parent == node ? null : TrytoFindTagFromParent(node.Parent, tagname);
         }
 
         /// <summary>
