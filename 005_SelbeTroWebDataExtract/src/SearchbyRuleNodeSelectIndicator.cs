@@ -77,7 +77,8 @@ namespace SelbeTro.WebDataExtract
         /// </summary>
         protected override void Update(HtmlElement container, HtmlElement target)
         {
-            _rules = TargetFindRuleBuilder.BuildRuleChain(HtmlFindRuleBuilder.GenerateRelativeIndexPathString(container, target, false));
+            // A target that is the container itself gets an empty chain, which finds the container.
+            _rules = TargetFindRuleBuilder.BuildRuleChain(HtmlFindRuleBuilder.GenerateRelativeIndexPathString(container, target, false)) ?? new TargetFindRuleChain();
         }
         protected override void Update(IfacesEnumsStructsClasses.IHTMLElement container, IfacesEnumsStructsClasses.IHTMLElement target)
         {

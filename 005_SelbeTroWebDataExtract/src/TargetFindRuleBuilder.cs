@@ -8,7 +8,8 @@ namespace SelbeTro.WebDataExtract
     /// Parses rule texts back into find rules: TargetFindRuleChain.ToString() ("/r1/r2"), each
     /// rule's ToString, and the index ("/TABLE[i=0]/TR[i=2]"), counter
     /// ("rootpath[tag=html]>population[TD=7]@", "rootpath[tag=TD]@entirepopulation[c=3]") and
-    /// attribute ("/TD[attr.id="x"]") paths of HtmlFindRuleBuilder. A search starts at the page's
+    /// attribute ("/TD[attr.id="x"]") paths of HtmlFindRuleBuilder, and the rules of the node find
+    /// rule dialog ("//div[2]", "//div@class='x'", "//li#3#"). A search starts at the page's
     /// body, so the leading HTML and BODY steps of an index path are left out.
     /// </summary>
     public class TargetFindRuleBuilder
@@ -19,6 +20,8 @@ namespace SelbeTro.WebDataExtract
         private static readonly Regex ENTIRE = new Regex(@"^rootpath\[tag=(\w+)\]@entirepopulation\[c=(\d+)\]$", RegexOptions.IgnoreCase);
         private static readonly Regex ATTRIBUTE = new Regex(@"^(\w+)\[attr\.([\w-]+)=""(.*)""\]$", RegexOptions.IgnoreCase);
         private static readonly Regex KEYED = new Regex(@"^\w+\[(id|class|regx|innerhtml|innertext):", RegexOptions.IgnoreCase);
+        private static readonly Regex DIALOG_ATTRIBUTE = new Regex(@"^(\w+)@(id|class|regx|innerHtmlLike|innerTextLike)='(.*)'$", RegexOptions.IgnoreCase);
+        private static readonly Regex DIALOG_COUNT = new Regex(@"^(\w+)#(\d+)#$");
 
         /// <summary>
         /// The rules of the text; null for null or empty text.
@@ -72,6 +75,10 @@ namespace SelbeTro.WebDataExtract
                     return new TagNodeClassFindRule(m.Groups[1].Value, m.Groups[3].Value);
                 throw new TargetFindRuleBuildFailedException("Unsupported attribute rule.", "Only id and class attributes are matched: " + piece);
             }
+            if ((m = DIALOG_COUNT.Match(piece)).Success)
+                return new CounterTargetFindRule(m.Groups[1].Value, int.Parse(m.Groups[2].Value));
+            if ((m = DIALOG_ATTRIBUTE.Match(piece)).Success)
+                return BuildRule(m.Groups[1].Value + "[" + m.Groups[2].Value.ToLowerInvariant().Replace("like", "") + ":" + m.Groups[3].Value + "]");
             if ((m = KEYED.Match(piece)).Success)
             {
                 switch (m.Groups[1].Value.ToLowerInvariant())
@@ -99,7 +106,7 @@ namespace SelbeTro.WebDataExtract
             for (int i = 0; i <= rules.Length; i++)
             {
                 char c = i < rules.Length ? rules[i] : TargetFindRuleChain.RULE_SEPARATOR;
-                if (c == '"') quoted = !quoted;
+                if (c == '"' || c == '\'') quoted = !quoted;
                 else if (!quoted && c == '[') depth++;
                 else if (!quoted && c == ']') depth--;
                 else if (c == TargetFindRuleChain.RULE_SEPARATOR && (depth <= 0 && !quoted || i == rules.Length))

@@ -112,9 +112,24 @@ namespace Mono.WebKit
 
         public void Home() { Go("about:blank"); }
 
-        public void Reload() { GoTo(_current); }
+        /// <summary>
+        /// Mono's WinForms drops its document and calls this when a browser control is refreshed,
+        /// as when its form is enabled again around a modal dialog: the page loads again from the
+        /// document it has (the same DOM), and only a full reload fetches it again.
+        /// </summary>
+        public void Reload()
+        {
+            if (_document != null)
+                Load(_document.Url, null, false);
+        }
 
-        public void Reload(ReloadOption option) { Reload(); }
+        public void Reload(ReloadOption option)
+        {
+            if (option == ReloadOption.Full)
+                GoTo(_current);
+            else
+                Reload();
+        }
 
         public void Stop() { }
 
@@ -165,6 +180,10 @@ namespace Mono.WebKit
                 return reader.ReadToEnd();
         }
 
+        /// <summary>
+        /// Loads the page the content gives (the current document when it is null) and raises the
+        /// load events.
+        /// </summary>
         private void Load(string url, Func<string> content, bool record = true)
         {
             if (record)
@@ -177,10 +196,11 @@ namespace Mono.WebKit
             Post(() => { if (LoadStarted != null) LoadStarted(this, new LoadStartedEventArgs(url, string.Empty)); });
             ThreadPool.QueueUserWorkItem(state =>
             {
-                string html;
+                string html = null;
                 try
                 {
-                    html = content();
+                    if (content != null)
+                        html = content();
                 }
                 catch (System.Exception e)
                 {
@@ -191,7 +211,8 @@ namespace Mono.WebKit
                     if (load != _loading)
                         return;
                     if (LoadCommited != null) LoadCommited(this, new LoadCommitedEventArgs(url));
-                    _document = new Document(this, html, url);
+                    if (content != null)
+                        _document = new Document(this, html, url);
                     if (ProgressChanged != null) ProgressChanged(this, new ProgressChangedEventArgs(100, 100));
                     if (LoadFinished != null) LoadFinished(this, new LoadFinishedEventArgs(url));
                 });

@@ -40,6 +40,33 @@ namespace SelbeTro.Tests
         }
 
         /// <summary>
+        /// Raises Leave on the control, as the user leaving it does.
+        /// </summary>
+        public static void Leave(Control control)
+        {
+            typeof(Control).GetMethod("OnLeave", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .Invoke(control, new object[] { EventArgs.Empty });
+        }
+
+        /// <summary>
+        /// Runs the action on the first dialog of the type that shows, while the caller's modal
+        /// loop runs it.
+        /// </summary>
+        public static void WhenShown<T>(Action<T> action) where T : Form
+        {
+            Timer timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                T dialog = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+                if (dialog == null)
+                    return;
+                timer.Dispose();
+                action(dialog);
+            };
+            timer.Start();
+        }
+
+        /// <summary>
         /// Lets the message loop run until the condition holds or the time is out.
         /// </summary>
         public static bool WaitFor(Func<bool> condition, int milliseconds = 20000)

@@ -8,6 +8,14 @@ namespace SelbeTro.WebDataExtract.TextRefine
     /// </summary>
     public class TextRefiner
     {
+        /// <summary>
+        /// Names of the refiners that take a parameter: a regular expression to cut out, a
+        /// "[pattern-output]" check, and an "old=>new" replacement.
+        /// </summary>
+        public const string TxtRefiner_RegxMatch = "Word";
+        public const string TxtRefiner_RemoveRegx = "WordRegxCheck";
+        public const string TxtRefiner_Replace = "WordReplace";
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static String[] GetAllRefinerNames()
         {

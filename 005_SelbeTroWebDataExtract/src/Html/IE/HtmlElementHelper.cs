@@ -13,7 +13,7 @@ namespace SelbeTro.WebDataExtract.Html.IE
             return element != null && Equals(tag, element.TagName);
         }
 
-        public static new bool Equals(string tag1, string tag2)
+        public static bool Equals(string tag1, string tag2)
         {
             return string.Equals(tag1, tag2, StringComparison.OrdinalIgnoreCase);
         }

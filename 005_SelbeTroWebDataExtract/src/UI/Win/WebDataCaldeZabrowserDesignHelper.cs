@@ -389,7 +389,7 @@ namespace SelbeTro.WebDataExtract.UI.Win
                 return node1;
 
             List<HtmlElement> list = BuildParentList(node1, true);
-            for (HtmlElement n = node2; n != null; n = n.Parent)
+            for (HtmlElement n = node2; n != null; n = n.Parent == n ? null : n.Parent)
             {
                 if (list.Contains(n))
                     return n;
@@ -403,7 +403,7 @@ namespace SelbeTro.WebDataExtract.UI.Win
             List<HtmlElement> list = new List<HtmlElement>();
             if (node != null)
             {
-                for (HtmlElement n = includeSelf ? node : node.Parent; n != null; n = n.Parent)
+                for (HtmlElement n = includeSelf ? node : node.Parent; n != null; n = n.Parent == n ? null : n.Parent)
                     list.Add(n);
             }
 

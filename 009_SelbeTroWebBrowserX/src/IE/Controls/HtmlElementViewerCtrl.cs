@@ -12,6 +12,7 @@ namespace SelbeTro.WebBrowserX.IE.Controls
         private readonly TreeView _tree = new TreeView();
         private readonly TextBox _details = new TextBox();
         private HtmlElement _root;
+        private TreeNode _reported;
 
         public event OnHtmlElementSelectedEventHandler HtmlElementSelected;
 
@@ -57,7 +58,7 @@ namespace SelbeTro.WebBrowserX.IE.Controls
 
         public void ClearSelection()
         {
-            _tree.SelectedNode = null;
+            _tree.SelectedNode = _reported = null;
             _details.Text = string.Empty;
         }
 
@@ -70,6 +71,10 @@ namespace SelbeTro.WebBrowserX.IE.Controls
                 _tree.Nodes.Add(Build(root));
             _tree.ExpandAll();
             _tree.EndUpdate();
+            // The root starts selected, without an event, so focusing the tree selects nothing
+            // on its own.
+            _reported = root != null ? _tree.Nodes[0] : null;
+            _tree.SelectedNode = _reported;
         }
 
         private static TreeNode Build(HtmlElement element)
@@ -101,6 +106,10 @@ namespace SelbeTro.WebBrowserX.IE.Controls
         {
             HtmlElement element = (HtmlElement)e.Node.Tag;
             _details.Text = element.OuterHtml;
+            // Only a change of the selection is reported (the tree selects again when shown).
+            if (e.Node == _reported)
+                return;
+            _reported = e.Node;
             if (HtmlElementSelected != null)
                 HtmlElementSelected(this, new HtmlElementSelectedEventArgs(element));
         }

@@ -10,6 +10,7 @@ namespace SelbeTro.WebBrowserX.IE.Controls
     {
         private readonly HtmlElementSelector _selector = new HtmlElementSelector();
         private bool _clickTaken;
+        private HtmlDocument _marked;
 
         public event OnHtmlElementSelectedEventHandler HtmlElementSelectedEvent;
 
@@ -44,11 +45,16 @@ namespace SelbeTro.WebBrowserX.IE.Controls
             ContextMenuStrip = menu;
         }
 
+        /// <summary>
+        /// A new page starts with nothing selected; the same page completing again (as when the
+        /// control is refreshed) keeps its selection.
+        /// </summary>
         private void OnDocumentCompleted(object sender, WebBrowserDocumentCompletedEventArgs e)
         {
-            _selector.SelectedElement = null;
-            if (Document == null)
+            if (Document == null || Document == _marked)
                 return;
+            _marked = Document;
+            _selector.SelectedElement = null;
             foreach (HtmlElement element in Document.All)
                 element.Click += OnElementClick;
             Document.Click += (s, args) => _clickTaken = false;

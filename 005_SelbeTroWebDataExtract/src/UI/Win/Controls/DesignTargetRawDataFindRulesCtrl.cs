@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
-using SelbeTro.Automation.IE.DOM;
 using SelbeTro.WebBrowserX.IE.Controls;
 using SelbeTro.Common.UI.Win;
 using SelbeTro.WebDataExtract.Html;
@@ -12,7 +11,6 @@ using SelbeTro.WebDataExtract.UI.Win.Dialogs;
 using SelbeTro.WebDataExtract.UI.Win;
 
 using csExWB;
-using SelbeTro.WebDataExtract.Uri.Drivers;
 using IfacesEnumsStructsClasses;
 
 namespace SelbeTro.WebDataExtract.UI.Win.Controls
@@ -174,8 +172,8 @@ namespace SelbeTro.WebDataExtract.UI.Win.Controls
             DesignTargetNodeFindRuleDialog dialog = new DesignTargetNodeFindRuleDialog(_webbrowser != null ? _webbrowser.HtmlSelector.SelectedElement : null, txtRuleString.Text);
             if (dialog.ShowDialog() == DialogResult.OK)
             {
-                // Appends the dialog's result to the existing rule text instead of replacing it.
-                txtRuleString.Text += dialog.RuleString;
+                // The dialog starts from the current text and gives back the whole rule.
+                txtRuleString.Text = dialog.RuleString;
             }
         }
 

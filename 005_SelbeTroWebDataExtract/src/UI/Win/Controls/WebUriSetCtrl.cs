@@ -57,7 +57,7 @@ namespace SelbeTro.WebDataExtract.UI.Win.Controls
         {
             switch (cmbURLGenTypes.SelectedItem as string)
             {
-                case "IntRangeUrlSet":
+                case IntRangeUriSet.TYPE:
                     {
                         if (string.IsNullOrEmpty(txtIntRangeURLExpr.Text))
                             throw new EntityCheckFailedException("表达式","不能为空");
@@ -95,7 +95,7 @@ namespace SelbeTro.WebDataExtract.UI.Win.Controls
                                                       );
                     }
 
-                case "UrlListUrlSet" :
+                case ListUriSet.TYPE :
                     {
                         // This only rejects a completely empty box. Every line, blank ones
                         // included, is passed to AddUrl.
@@ -109,7 +109,7 @@ namespace SelbeTro.WebDataExtract.UI.Win.Controls
                         return item ;
                     }
 
-                case "ValueListUrlSet" :
+                case ValueListUriSet.TYPE :
                     {
                         if (string.IsNullOrEmpty(txtValueListUrlExpr.Text))
                             throw new EntityCheckFailedException("基础URL表达式","不能为空");
@@ -127,7 +127,7 @@ namespace SelbeTro.WebDataExtract.UI.Win.Controls
                 // An unknown or cleared selection (SelectedItem null) falls through to the fixed
                 // single URL case. The panel handler does the same, so the checked fields always
                 // match the visible panel.
-                case "DefaultUrlSet":
+                case DefaultUriSet.TYPE:
                 default :
                     {
                         if (string.IsNullOrEmpty(txtDefaultURL.Text))
@@ -169,7 +169,7 @@ namespace SelbeTro.WebDataExtract.UI.Win.Controls
                 // the selection. These strings must match the names from
                 // UriSetBuilder.GetAllSupportedTypes.
                 this.cmbURLGenTypes.SelectedIndex = 
-                    cmbURLGenTypes.Items.IndexOf("DefaultUrlSet");
+                    cmbURLGenTypes.Items.IndexOf(DefaultUriSet.TYPE);
 
                 DefaultUriSet item = uriset as DefaultUriSet;
                 this.txtDefaultURL.Text = item.Url.AbsoluteUri;
@@ -177,7 +177,7 @@ namespace SelbeTro.WebDataExtract.UI.Win.Controls
             else if (uriset is IntRangeUriSet)
             {
                 this.cmbURLGenTypes.SelectedIndex =
-                    cmbURLGenTypes.Items.IndexOf("IntRangeUrlSet");
+                    cmbURLGenTypes.Items.IndexOf(IntRangeUriSet.TYPE);
 
                 IntRangeUriSet item = uriset as IntRangeUriSet;
                 this.txtIntRangeURLExpr.Text = item.UrlExpression;
@@ -189,7 +189,7 @@ namespace SelbeTro.WebDataExtract.UI.Win.Controls
             else if (uriset is ListUriSet)
             {
                 this.cmbURLGenTypes.SelectedIndex =
-                    cmbURLGenTypes.Items.IndexOf("UrlListUrlSet");
+                    cmbURLGenTypes.Items.IndexOf(ListUriSet.TYPE);
 
                 ListUriSet item = uriset as ListUriSet;
 
@@ -198,7 +198,7 @@ namespace SelbeTro.WebDataExtract.UI.Win.Controls
             else if (uriset is ValueListUriSet)
             {
                 this.cmbURLGenTypes.SelectedIndex =
-                    cmbURLGenTypes.Items.IndexOf("ValueListUrlSet");
+                    cmbURLGenTypes.Items.IndexOf(ValueListUriSet.TYPE);
 
                 ValueListUriSet item = uriset as ValueListUriSet;
                 this.txtValueListUrlExpr.Text = item.UrlExpression;
@@ -253,19 +253,19 @@ namespace SelbeTro.WebDataExtract.UI.Win.Controls
 
             switch (cmbURLGenTypes.SelectedItem as string)
             {
-                case "IntRangeUrlSet":
+                case IntRangeUriSet.TYPE:
                     this.pnlIntRange.Visible = true;
                     break;
 
-                case "UrlListUrlSet" :
+                case ListUriSet.TYPE :
                     this.pnlUrlList.Visible = true;
                     break;
 
-                case "ValueListUrlSet" :
+                case ValueListUriSet.TYPE :
                     this.pnlValueList.Visible = true;
                     break;
 
-                case "DefaultUrlSet":
+                case DefaultUriSet.TYPE:
                 default :
                     this.pnlDefault.Visible = true;
                     break;

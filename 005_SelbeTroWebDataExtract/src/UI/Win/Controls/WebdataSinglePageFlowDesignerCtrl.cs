@@ -8,9 +8,6 @@ using SelbeTro.Common;
 using SelbeTro.Common.Repository;
 using SelbeTro.Common.UI;
 using SelbeTro.Common.UI.Win.Controls;
-using SelbeTro.DataProcess.Extractor;
-using SelbeTro.DataProcess.Extractor.Raw;
-using SelbeTro.DataProcess.Workflows;
 using SelbeTro.WebBrowserX.IE.Controls;
 using SelbeTro.WebDataExtract.Actions;
 using SelbeTro.WebDataExtract.Design;
@@ -152,7 +149,7 @@ namespace SelbeTro.WebDataExtract.UI.Win.Controls
             this.lnkRawFindRule.Size = new System.Drawing.Size(98, 13);
             this.lnkRawFindRule.TabIndex = 1;
             this.lnkRawFindRule.TabStop = true;
-            this.lnkRawFindRule.Text = "";
+            this.lnkRawFindRule.Text = "RawDataFindRules";
             this.lnkRawFindRule.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.lnkRawFindRule_LinkClicked);
             // 
             // lnkDataStruct
@@ -163,7 +160,7 @@ namespace SelbeTro.WebDataExtract.UI.Win.Controls
             this.lnkDataStruct.Size = new System.Drawing.Size(108, 13);
             this.lnkDataStruct.TabIndex = 2;
             this.lnkDataStruct.TabStop = true;
-            this.lnkDataStruct.Text = "";
+            this.lnkDataStruct.Text = "TargetDataStructure";
             this.lnkDataStruct.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.lnkDataStruct_LinkClicked);
             // 
             // lnkStorage
@@ -174,7 +171,7 @@ namespace SelbeTro.WebDataExtract.UI.Win.Controls
             this.lnkStorage.Size = new System.Drawing.Size(44, 13);
             this.lnkStorage.TabIndex = 4;
             this.lnkStorage.TabStop = true;
-            this.lnkStorage.Text = "";
+            this.lnkStorage.Text = "Storage";
             this.lnkStorage.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.lnkStorage_LinkClicked);
             // 
             // lnkUriSet
@@ -185,7 +182,7 @@ namespace SelbeTro.WebDataExtract.UI.Win.Controls
             this.lnkUriSet.Size = new System.Drawing.Size(70, 13);
             this.lnkUriSet.TabIndex = 0;
             this.lnkUriSet.TabStop = true;
-            this.lnkUriSet.Text = "";
+            this.lnkUriSet.Text = "UrlSet";
             this.lnkUriSet.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.lnkUriSet_LinkClicked);
             // 
             // picSetUriSetStatus

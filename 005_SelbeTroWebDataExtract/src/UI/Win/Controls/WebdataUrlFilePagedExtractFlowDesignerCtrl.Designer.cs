@@ -1,18 +1,12 @@
 using System;
 using System.IO;
 using System.Windows.Forms;
-using SelbeTro.Automation.Extensions;
-using SelbeTro.Automation.FindRules;
-using SelbeTro.Automation.Runtime;
 using SelbeTro.Common;
-using SelbeTro.Common.Extensions;
 using SelbeTro.Common.Repository;
-using SelbeTro.Common.Repository.Files;
+using SelbeTro.WebDataExtract.UI.Win.Controls.Shared;
 using SelbeTro.Common.UI.Win.Controls;
-using csExWB.Extensions;
 using SelbeTro.WebBrowserX.IE.Controls;
 using SelbeTro.WebDataExtract.Design;
-using SelbeTro.WebDataExtract.UI.Win.Extensions;
 using Automation = SelbeTro.Automation;
 
 namespace SelbeTro.WebDataExtract.UI.Win.Controls

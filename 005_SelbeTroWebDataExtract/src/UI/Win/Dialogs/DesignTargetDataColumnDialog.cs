@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
-using SelbeTro.Automation.Interop;
 using SelbeTro.WebDataExtract.UI.Win.Controls;
 
 namespace SelbeTro.WebDataExtract.UI.Win.Dialogs

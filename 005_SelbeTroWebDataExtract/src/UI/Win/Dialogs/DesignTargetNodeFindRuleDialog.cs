@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Data;
 using System.Windows.Forms;
 
-using SelbeTro.WebDataExtract.Bll;
 using SelbeTro.WebBrowserX.IE;
 using SelbeTro.Common.UI.Win;
 

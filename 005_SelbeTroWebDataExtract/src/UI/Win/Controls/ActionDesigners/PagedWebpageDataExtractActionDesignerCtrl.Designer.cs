@@ -1,4 +1,3 @@
-using SelbeTro.WebDataExtract.UI.Win.Controls.ActionDesigners.HtmlPageDesignerCtrls;
 
 namespace SelbeTro.WebDataExtract.UI.Win.Controls.ActionDesigners
 {
@@ -76,6 +75,7 @@ namespace SelbeTro.WebDataExtract.UI.Win.Controls.ActionDesigners
             this.lnkRawFindRule.AutoSize = true;
             this.lnkRawFindRule.Location = new System.Drawing.Point(3, 42);
             this.lnkRawFindRule.Name = "lnkRawFindRule";
+            this.lnkRawFindRule.Text = "2. Raw Data Finds";
             this.lnkRawFindRule.Size = new System.Drawing.Size(98, 13);
             this.lnkRawFindRule.TabIndex = 1;
             this.lnkRawFindRule.TabStop = true;
@@ -86,6 +86,7 @@ namespace SelbeTro.WebDataExtract.UI.Win.Controls.ActionDesigners
             this.lnkDataStruct.AutoSize = true;
             this.lnkDataStruct.Location = new System.Drawing.Point(3, 74);
             this.lnkDataStruct.Name = "lnkDataStruct";
+            this.lnkDataStruct.Text = "3. Data Structure";
             this.lnkDataStruct.Size = new System.Drawing.Size(108, 13);
             this.lnkDataStruct.TabIndex = 2;
             this.lnkDataStruct.TabStop = true;
@@ -96,6 +97,7 @@ namespace SelbeTro.WebDataExtract.UI.Win.Controls.ActionDesigners
             this.lnkPagingUrl.AutoSize = true;
             this.lnkPagingUrl.Location = new System.Drawing.Point(3, 106);
             this.lnkPagingUrl.Name = "lnkPagingUrl";
+            this.lnkPagingUrl.Text = "4. Paging Link";
             this.lnkPagingUrl.Size = new System.Drawing.Size(112, 13);
             this.lnkPagingUrl.TabIndex = 3;
             this.lnkPagingUrl.TabStop = true;
@@ -106,6 +108,7 @@ namespace SelbeTro.WebDataExtract.UI.Win.Controls.ActionDesigners
             this.lnkUriSet.AutoSize = true;
             this.lnkUriSet.Location = new System.Drawing.Point(3, 10);
             this.lnkUriSet.Name = "lnkUriSet";
+            this.lnkUriSet.Text = "1. Query Set";
             this.lnkUriSet.Size = new System.Drawing.Size(70, 13);
             this.lnkUriSet.TabIndex = 0;
             this.lnkUriSet.TabStop = true;

@@ -4,7 +4,6 @@ using SelbeTro.Automation;
 using SelbeTro.Automation.Designer;
 using SelbeTro.WebBrowserX.IE.Controls;
 using SelbeTro.WebDataExtract.Actions;
-using SelbeTro.WebDataExtract.UI.Win.Controls.ActionDesigners.HtmlPageDesignerCtrls;
 using SelbeTro.WebDataExtract.UriSet;
 using csExWB;
 
@@ -68,6 +67,7 @@ namespace SelbeTro.WebDataExtract.UI.Win.Controls.ActionDesigners
         {
             if (webBrowser != null)
             {
+                _linkedHelper = webBrowser;
                 designTargetDataCtrl1.LinkToWebbrowser(webBrowser);
                 designTargetRawDataFindRulesCtrl1.LinkToWebbrowser(webBrowser);
                 designWebpagePagingCtrl1.LinkToWebbrowser(webBrowser);

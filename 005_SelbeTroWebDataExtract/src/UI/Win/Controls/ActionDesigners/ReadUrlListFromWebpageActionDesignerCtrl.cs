@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using SelbeTro.WebBrowserX;
 using SelbeTro.Common;
-using SelbeTro.Common.Threading;
 using SelbeTro.Common.Extension;
 using SelbeTro.Common.Helpers;
 using SelbeTro.Common.Entity;

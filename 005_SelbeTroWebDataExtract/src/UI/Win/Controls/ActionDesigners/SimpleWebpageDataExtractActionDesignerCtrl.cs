@@ -11,7 +11,8 @@ namespace SelbeTro.WebDataExtract.UI.Win.Controls.ActionDesigners
     public partial class SimpleWebpageDataExtractActionDesignerCtrl : UserControl, IActionDesigner
     {
         /// <summary>
-        /// Set only by LinkHelper; the constructor path links the browser without storing it here.
+        /// The linked browser, set by LinkWebBrowser whether it comes through LinkHelper or the
+        /// constructor.
         /// </summary>
         private MarkableWebbrowserCtrl _linkedHelper;
 
@@ -68,6 +69,7 @@ namespace SelbeTro.WebDataExtract.UI.Win.Controls.ActionDesigners
         {
             if (webBrowser != null)
             {
+                _linkedHelper = webBrowser;
                 this.designTargetDataCtrl1.LinkToWebbrowser(webBrowser);
                 this.designTargetRawDataFindRulesCtrl1.LinkToWebbrowser(webBrowser);
 
