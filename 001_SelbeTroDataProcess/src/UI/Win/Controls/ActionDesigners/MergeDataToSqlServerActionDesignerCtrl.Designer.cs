@@ -32,7 +32,7 @@ namespace SelbeTro.DataProcess.UI.Win.Controls.ActionDesigners
             this.panel1 = new System.Windows.Forms.Panel();
             this.txtJoinColumn = new System.Windows.Forms.TextBox();
             this.label1 = new System.Windows.Forms.Label();
-            this.inputDataColumnMappingCtrl1 = new SelbeTro.DataProcess.UI.Win.Controls.ActionDesigners.InputDataColumnMappingCtrl();
+            this.inputDataColumnMappingCtrl1 = new SelbeTro.DataProcess.UI.Win.Controls.InputDataColumnMappingCtrl();
             this.databaseRepositoryProfileCtrl1 = new SelbeTro.Common.UI.Win.Controls.DatabaseRepositoryProfileCtrl();
             this.lblNote = new System.Windows.Forms.Label();
             this.splitContainer2 = new System.Windows.Forms.SplitContainer();
