@@ -104,5 +104,10 @@ namespace SelbeTro.WebDataExtractor
 		public const string WS_DETAIL = "http://www.vendor.example/Product/WebDataExtractor";
 
 		public const string WINSERVICE = "SelbeTroService";
+
+		/// <summary>
+		/// The automation service the program checks before it automates and the console operates.
+		/// </summary>
+		public const string CONST_Automation_TDService_ServiceName = WINSERVICE;
 	}
 }

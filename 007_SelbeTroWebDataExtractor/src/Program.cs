@@ -25,7 +25,7 @@ namespace SelbeTro.WebDataExtractor
 			string text = null;
 			// Validate fills text with the reason on failure; that text is appended to the error
 			// message.
-			bool flag = !AppLicense.Default.Validate(ref text);
+			bool flag = !AppLicense.Default.Validate(out text);
 			if (flag)
 			{
 				// The splash must close before the error box, or the box may open behind it.

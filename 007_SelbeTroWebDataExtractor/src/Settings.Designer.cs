@@ -154,5 +154,23 @@ namespace SelbeTro.WebDataExtractor
 				this["AutoRegConfigDesigners"] = (bool)value;
 			}
 		}
+
+		/// <summary>
+		/// The lowest level the automation log writes (AutomationLogger.Levels).
+		/// </summary>
+		[UserScopedSetting]
+		[DebuggerNonUserCode]
+		[DefaultSettingValue("Info")]
+		public string LoggerMinLevel
+		{
+			get
+			{
+				return ((string)this["LoggerMinLevel"]);
+			}
+			set
+			{
+				this["LoggerMinLevel"] = (string)value;
+			}
+		}
 	}
 }

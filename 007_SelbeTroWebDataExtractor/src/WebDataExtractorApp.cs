@@ -5,14 +5,11 @@ using SelbeTro.DataProcess.UI;
 using SelbeTro.WebDataExtract.UI;
 using SelbeTro.WebBrowserX.IE.Actions;
 using SelbeTro.Reports.MSReporting.UI;
-using Files = SelbeTro.Utilities.ClrFile;
-using FileUI = SelbeTro.Utilities.UI.Win.ClrFile;
 using SelbeTro.Utilities.UI.Win;
 using SelbeTro.Extensions.Actions;
 
 namespace SelbeTro.WebDataExtractor
 {
-    using Win;
     using Properties;
 
     public class WebDataExtractorApp

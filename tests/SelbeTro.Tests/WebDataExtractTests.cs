@@ -16,6 +16,8 @@ using Xunit;
 
 namespace SelbeTro.Tests
 {
+    using WebDataExtractor = SelbeTro.WebDataExtract.WebDataExtractor;
+
     /// <summary>
     /// A shop of three linked pages of goods on 127.0.0.1.
     /// </summary>

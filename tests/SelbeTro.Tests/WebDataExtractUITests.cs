@@ -18,6 +18,8 @@ using Xunit;
 
 namespace SelbeTro.Tests
 {
+    using WebDataExtractor = SelbeTro.WebDataExtract.WebDataExtractor;
+
     public class WebDataExtractUITests
     {
         /// <summary>

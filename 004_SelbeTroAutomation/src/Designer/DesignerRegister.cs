@@ -75,6 +75,22 @@ namespace SelbeTro.Automation.Designer
             Register(items.ToArray());
         }
 
+        /// <summary>
+        /// Adds the items to the configuration file, so that Register() registers them at the
+        /// next start.
+        /// </summary>
+        public static void AppendToConfig(DesignerRegisterItem[] items)
+        {
+            foreach (DesignerRegisterItem item in items)
+                File.AppendAllText(ConfigFile, Entry(item.ActionType) + " | " + Entry(item.DesignerType)
+                    + (item.HelperType != null ? " | " + Entry(item.HelperType) : string.Empty) + Environment.NewLine);
+        }
+
+        private static string Entry(Type type)
+        {
+            return type.FullName + ", " + type.Assembly.Location;
+        }
+
         private static Type LoadType(string entry)
         {
             int comma = entry.IndexOf(',');

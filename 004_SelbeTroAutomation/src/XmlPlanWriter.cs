@@ -1,0 +1,53 @@
+using System.IO;
+using System.Xml;
+using SelbeTro.Common.Coder;
+
+namespace SelbeTro.Automation
+{
+    /// <summary>
+    /// Writes plans as a plan file XmlPlanLoader reads: each action's type name, assembly file and
+    /// built-in parameters. A plan without a schedule is written to run daily at 00:00:00, since
+    /// the file format always holds one.
+    /// </summary>
+    public class XmlPlanWriter
+    {
+        public static void Write(Plan[] plans, string file)
+        {
+            XmlDocument doc = new XmlDocument();
+            XmlElement root = (XmlElement)doc.AppendChild(doc.CreateElement("Plans"));
+            foreach (Plan plan in plans)
+            {
+                XmlElement xml = Append(root, "Plan", null);
+                Append(xml, "Name", plan.Name);
+                XmlElement schedule = Append(xml, "Schedule", null);
+                Append(schedule, "Hour", plan.IsScheduled ? plan.Schedule.Hour.ToString() : "0");
+                Append(schedule, "Minute", plan.IsScheduled ? plan.Schedule.Minute.ToString() : "0");
+                Append(schedule, "Second", plan.IsScheduled ? plan.Schedule.Second.ToString() : "0");
+                foreach (IAction action in plan.Actions)
+                {
+                    XmlElement step = Append(xml, "Action", null);
+                    Append(step, "ClassName", action.GetType().FullName);
+                    Append(step, "ServerName", Path.GetFileName(action.GetType().Assembly.Location));
+                    foreach (RuntimeParameter parameter in action.BuiltInParameters)
+                    {
+                        XmlElement p = Append(step, "Parameter", parameter.Value == null ? string.Empty : XmlCoder.Encode(parameter.Value.ToString()));
+                        p.SetAttribute("Name", parameter.Name);
+                        if (!parameter.IsConstant)
+                            p.SetAttribute("Direction", parameter.ParameterDirection.ToString());
+                        if (parameter.HasKeyword)
+                            p.SetAttribute("KeywordType", parameter.KeyWord);
+                    }
+                }
+            }
+            doc.Save(file);
+        }
+
+        private static XmlElement Append(XmlElement parent, string name, string text)
+        {
+            XmlElement element = (XmlElement)parent.AppendChild(parent.OwnerDocument.CreateElement(name));
+            if (text != null)
+                element.InnerText = text;
+            return element;
+        }
+    }
+}
