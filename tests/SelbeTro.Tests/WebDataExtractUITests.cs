@@ -25,7 +25,7 @@ namespace SelbeTro.Tests
         /// <summary>
         /// A form with a marking browser beside a designer.
         /// </summary>
-        static MarkableWebbrowserCtrl Host(Form form, Control designer)
+        internal static MarkableWebbrowserCtrl Host(Form form, Control designer)
         {
             MarkableWebbrowserCtrl browser = new MarkableWebbrowserCtrl { Dock = DockStyle.Fill };
             designer.Dock = DockStyle.Left;
@@ -36,7 +36,7 @@ namespace SelbeTro.Tests
             return browser;
         }
 
-        static void OpenPage(Control uriSetHost, MarkableWebbrowserCtrl browser, string url)
+        internal static void OpenPage(Control uriSetHost, MarkableWebbrowserCtrl browser, string url)
         {
             WebUriSetCtrl uris = TestSupport.Find<WebUriSetCtrl>(uriSetHost, "webUriSetCtrl1");
             TestSupport.Find<TextBox>(uris, "txtDefaultURL").Text = url;
@@ -53,7 +53,7 @@ namespace SelbeTro.Tests
         /// Marks the table as the user does: the two cells of the first row as new columns, then
         /// the next row's first cell added to the first column.
         /// </summary>
-        static void MarkTable(MarkableWebbrowserCtrl browser)
+        internal static void MarkTable(MarkableWebbrowserCtrl browser)
         {
             foreach (var column in new[] { new { Cell = 0, Name = "Name" }, new { Cell = 1, Name = "Price" } })
             {
