@@ -146,7 +146,8 @@ namespace SelbeTro.Automation
                         // block detaches it if the step throws.
                         ia.AttachObserver(_observer);
                     }
-                    if (ia.HasOutput)
+                    // The default item is kept for an action that takes it as its input.
+                    if (ia.HasOutput && !ia.DoesNeedInput)
                         _context.ClearDefault();
                     ia.Process(_context);
                     _message.Append("Success,output is " + ia.GetMessage()+"\n");

@@ -20,7 +20,7 @@ namespace SelbeTro.Tests
             context = context ?? new ExecutionContext();
             foreach (IAction action in plan.Actions)
             {
-                if (action.HasOutput)
+                if (action.HasOutput && !action.DoesNeedInput)
                     context.ClearDefault();
                 action.Process(context);
             }

@@ -322,7 +322,8 @@ namespace SelbeTro.WebDataExtract.Actions
         }
 
 
-        public override bool DoesNeedInput => false;
+        // Without a URL set the action reads one (or the browser) from the context.
+        public override bool DoesNeedInput => _urls == null;
         public override bool HasOutput => true;
 
         /// <summary>

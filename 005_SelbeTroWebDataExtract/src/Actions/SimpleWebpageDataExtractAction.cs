@@ -201,7 +201,8 @@ namespace SelbeTro.WebDataExtract.Actions
 
         public override bool DoesNeedInput
         {
-            get { return false; }
+            // Without a URL set the action reads one (or the browser) from the context.
+            get { return _urls == null; }
         }
 
         public override bool HasOutput
