@@ -13,7 +13,7 @@ namespace SelbeTro.Tests
 {
     public class DataProcessTests
     {
-        static DataTable Goods()
+        internal static DataTable Goods()
         {
             DataTable table = new DataTable("Goods");
             table.Columns.Add("Name", typeof(string));
@@ -24,7 +24,7 @@ namespace SelbeTro.Tests
             return table;
         }
 
-        static ExecutionContext Run(IAction action, DataTable input)
+        internal static ExecutionContext Run(IAction action, DataTable input)
         {
             Plan plan = new Plan("p");
             plan.InsertAction(action);

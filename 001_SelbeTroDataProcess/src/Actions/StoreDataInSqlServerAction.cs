@@ -139,6 +139,8 @@ namespace SelbeTro.DataProcess.Actions
 
                 _mappings = DataColumnMapping.CreateMappings(strMappings);
             }
+
+            _data = _context.Read() as DataTable;
         }
 
         /// <summary>
