@@ -149,8 +149,8 @@ namespace SelbeTro.DataProcess
         /// </summary>
         private void SetColumnMappings(SqlBulkCopy bulkcopy, DataColumn[] src, DataColumn[] tgt)
         {
-            // set mappings
-            if (ColumnMappings != null)
+            // set mappings; the actions hand on an empty array when none are given
+            if (ColumnMappings != null && ColumnMappings.Length > 0)
                 foreach (DataColumnMapping m in ColumnMappings)
                     bulkcopy.ColumnMappings.Add(new SqlBulkCopyColumnMapping(m.SourceColumn.ColumnName, m.TargetColumn.ColumnName));
             else

@@ -76,6 +76,12 @@ namespace SelbeTro.Tests
 
                 Run(new StoreDataInSqlServerAction(server.Table("Goods"), DataColumnMapping.CreateMappings("Price=>Price,Name=>Name")), Goods());
                 Assert.Equal(6, server.Select("select * from Goods").Rows.Count);
+
+                // Without mappings, columns pair by name, not by position.
+                DataTable swapped = Goods();
+                swapped.Columns["Price"].SetOrdinal(0);
+                Run(new StoreDataInSqlServerAction(server.Table("Goods")), swapped);
+                Assert.Equal(3, server.Select("select * from Goods where Name = 'red apple'").Rows.Count);
             }
         }
 
