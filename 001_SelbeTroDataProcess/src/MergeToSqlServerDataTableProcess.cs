@@ -153,9 +153,11 @@ namespace SelbeTro.DataProcess
             cmd.Connection = cn;
             try
             {
-                // The statement is built once with the join column taken out of the updated
-                // columns and passed as the match column; only parameter values change per row.
-                cmd.CommandText = SqlServerHelper.GenerateUpdateSql(SqlServerHelper.ExcludeColumn(cols, new DataColumn[] { joinDc }), joinDc, DestDbTableName);
+                // The statement is built once from the destination columns the data holds, with the
+                // join column taken out and passed as the match column; only parameter values
+                // change per row.
+                DataColumn[] updated = Array.FindAll(cols, c => SqlServerHelper.ContainsColumn(data.Columns, c, false));
+                cmd.CommandText = SqlServerHelper.GenerateUpdateSql(SqlServerHelper.ExcludeColumn(updated, new DataColumn[] { joinDc }), joinDc, DestDbTableName);
 
                 foreach (DataRow rw in data.Rows)
                 {

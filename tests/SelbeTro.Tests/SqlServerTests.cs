@@ -90,12 +90,14 @@ namespace SelbeTro.Tests
         {
             using (StandIn server = new StandIn())
             {
+                // The destination has a column the merged data lacks.
+                server.Select("create table Goods (Name nvarchar(50), Price float, Stock int)");
                 Run(new StoreDataInSqlServerAction(server.Table("Goods")), Goods());
                 DataTable prices = Goods();
                 prices.Rows[1]["Price"] = 9.5;
                 prices.Rows.Add("plum", 4.0);
                 Run(new MergeDataToSqlServerAction(server.Table("Goods"), null, "Name"), prices);
-                Assert.Equal(new[] { "green apple|9.5", "red apple|1.5", "red cherry|7.25" }, Rows(server.Select("select * from Goods")));
+                Assert.Equal(new[] { "green apple|9.5|", "red apple|1.5|", "red cherry|7.25|" }, Rows(server.Select("select * from Goods")));
             }
         }
 
