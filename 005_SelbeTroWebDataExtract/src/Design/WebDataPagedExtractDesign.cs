@@ -1,5 +1,4 @@
 using System;
-using System.Text;
 using SelbeTro.Automation;
 using SelbeTro.Automation.Designer;
 using SelbeTro.Common.Repository;
@@ -12,7 +11,8 @@ namespace SelbeTro.WebDataExtract.Design
     /// <summary>
     /// A five-step design of a paged extraction: the URL set, the raw find rule chain and the
     /// target data are required; next-page and repository steps are optional. Its plan extracts
-    /// each URL of the set and follows the next-page links.
+    /// each URL of the set and follows the next-page links. Steps 2 to 5 are those of
+    /// WebDataUrlFilePagedExtractDesign and are kept in one, whose URL file step stays unset.
     /// </summary>
     class WebDataPagedExtractDesign : IPlanDesign
     {
@@ -20,16 +20,14 @@ namespace SelbeTro.WebDataExtract.Design
         /// These names correspond to step indices 1 to 5 in the same order.
         /// </summary>
         public const string STEP_URISET = "uriset";
-        public const string STEP_RAWFINDRULE = "rawfindrule";
-        public const string STEP_TARGETDATA = "targetdata";
-        public const string STEP_NEXTPAGEURLFINDFULE = "nextpageurlfindrule";
-        public const string STEP_REPOSITORY = "repository";
+        public const string STEP_RAWFINDRULE = WebDataUrlFilePagedExtractDesign.STEP_RAWFINDRULE;
+        public const string STEP_TARGETDATA = WebDataUrlFilePagedExtractDesign.STEP_TARGETDATA;
+        public const string STEP_NEXTPAGEURLFINDFULE = WebDataUrlFilePagedExtractDesign.STEP_NEXTPAGEURLFINDFULE;
+        public const string STEP_REPOSITORY = WebDataUrlFilePagedExtractDesign.STEP_REPOSITORY;
+        static readonly string[] StepNames = { STEP_URISET, STEP_RAWFINDRULE, STEP_TARGETDATA, STEP_NEXTPAGEURLFINDFULE, STEP_REPOSITORY };
 
         IUriSet _uriset;
-        TargetFindRuleChain _findrulechain;
-        TargetData _targetdata;
-        TargetFindRuleChain _nextpagelinkfindrulechain;
-        RepositoryProfile _repository;
+        readonly WebDataUrlFilePagedExtractDesign _steps = new WebDataUrlFilePagedExtractDesign();
 
         /// <summary>
         /// May be null, as with the parameterless constructor; summary updates are then skipped.
@@ -43,23 +41,23 @@ namespace SelbeTro.WebDataExtract.Design
         }
         public TargetFindRuleChain RawFindRuleChain
         {
-            get { return this._findrulechain; }
-            set { this._findrulechain = value; }
+            get { return this._steps.RawFindRuleChain; }
+            set { this._steps.RawFindRuleChain = value; }
         }
         public TargetData TargetData
         {
-            get { return this._targetdata; }
-            set { this._targetdata = value; }
+            get { return this._steps.TargetData; }
+            set { this._steps.TargetData = value; }
         }
         public TargetFindRuleChain NextPageLinkFindRuleChain
         {
-            get { return this._nextpagelinkfindrulechain; }
-            set { this._nextpagelinkfindrulechain = value; }
+            get { return this._steps.NextPageLinkFindRuleChain; }
+            set { this._steps.NextPageLinkFindRuleChain = value; }
         }
         public RepositoryProfile Repository
         {
-            get { return this._repository; }
-            set { this._repository = value; }
+            get { return this._steps.Repository; }
+            set { this._steps.Repository = value; }
         }
 
         public WebDataPagedExtractDesign()
@@ -72,79 +70,38 @@ namespace SelbeTro.WebDataExtract.Design
             this._summaryShower = summaryShower;
         }
 
-        void UpdateSummaryShower()
-        {
-            if (this._summaryShower != null)
-                this._summaryShower.UpdateSummary(this.GetSummary());
-        }
-
+        /// <summary>
+        /// The next-page chain and repository are left out, so a design without them still
+        /// counts as complete.
+        /// </summary>
         public bool IsCompleted
         {
-            get
-            {
-                // The next-page chain and repository are left out, so a design without them still
-                // counts as complete.
-                if (this._uriset == null || this._findrulechain == null || this._targetdata == null)
-                    return false;
-                else
-                    return true;
-            }
+            get { return this._uriset != null && this._steps.GetStepStatus(2) && this._steps.GetStepStatus(3); }
         }
 
         /// <summary>
         /// Indices are 1-based. An entity of the wrong type is stored as null through the as-cast,
-        /// which marks the step not ready.
+        /// which marks the step not ready. Unknown steps change nothing and do not refresh the
+        /// summary.
         /// </summary>
         public void SetStepReady(int index, object designEntity)
         {
-            switch (index)
-            {
-                case 1:
-                    this._uriset = designEntity as IUriSet;
-                    break;
-                case 2:
-                    this._findrulechain = designEntity as TargetFindRuleChain;
-                    break;
-                case 3:
-                    this._targetdata = designEntity as TargetData;
-                    break;
-                case 4:
-                    this._nextpagelinkfindrulechain = designEntity as TargetFindRuleChain;
-                    break;
-                case 5:
-                    this._repository = designEntity as RepositoryProfile;
-                    break;
-                default:
-                    // Unknown steps change nothing and do not refresh the summary.
-                    return;
-            }
-            this.UpdateSummaryShower();
+            if (index == 1)
+                this._uriset = designEntity as IUriSet;
+            else if (index >= 2 && index <= 5)
+                this._steps.SetStepReady(index, designEntity);
+            else
+                return;
+            if (this._summaryShower != null)
+                this._summaryShower.UpdateSummary(this.GetSummary());
         }
 
+        /// <summary>
+        /// Names must match the step constants exactly.
+        /// </summary>
         public void SetStepReady(string name, object designEntity)
         {
-            // Names must match the step constants exactly, since the switch is case-sensitive.
-            switch (name)
-            {
-                case STEP_URISET:
-                    this._uriset = designEntity as IUriSet;
-                    break;
-                case STEP_RAWFINDRULE:
-                    this._findrulechain = designEntity as TargetFindRuleChain;
-                    break;
-                case STEP_TARGETDATA:
-                    this._targetdata = designEntity as TargetData;
-                    break;
-                case STEP_NEXTPAGEURLFINDFULE:
-                    this._nextpagelinkfindrulechain = designEntity as TargetFindRuleChain;
-                    break;
-                case STEP_REPOSITORY:
-                    this._repository = designEntity as RepositoryProfile;
-                    break;
-                default:
-                    return;
-            }
-            this.UpdateSummaryShower();
+            this.SetStepReady(Array.IndexOf(StepNames, name) + 1, designEntity);
         }
 
         /// <summary>
@@ -152,73 +109,27 @@ namespace SelbeTro.WebDataExtract.Design
         /// </summary>
         public bool GetStepStatus(int index)
         {
-            switch (index)
-            {
-                case 1:
-                    return !(this._uriset == null);
-                case 2:
-                    return !(this._findrulechain == null);
-                case 3:
-                    return !(this._targetdata == null);
-                case 4:
-                    return !(this._nextpagelinkfindrulechain == null);
-                case 5:
-                    return !(this._repository == null);
-                default:
-                    return false;
-            }
+            return index == 1 ? this._uriset != null : index > 1 && this._steps.GetStepStatus(index);
         }
 
         public bool GetStepStatus(string name)
         {
-            switch (name)
-            {
-                case STEP_URISET:
-                    return !(this._uriset == null);
-                case STEP_RAWFINDRULE:
-                    return !(this._findrulechain == null);
-                case STEP_TARGETDATA:
-                    return !(this._targetdata == null);
-                case STEP_NEXTPAGEURLFINDFULE:
-                    return !(this._nextpagelinkfindrulechain == null);
-                case STEP_REPOSITORY:
-                    return !(this._repository == null);
-                default:
-                    return false;
-            }
+            return this.GetStepStatus(Array.IndexOf(StepNames, name) + 1);
         }
 
         public string GetSummary()
         {
             // Lines always appear in step order, however the steps were set.
-            StringBuilder sb = new StringBuilder();
-            if (this._uriset != null)
-                sb.Append("URL set:           " + this._uriset + "\r\n");
-            if (this._findrulechain != null)
-                sb.Append("--------------------Target finded-----------------------\r\n");
-            if (this._targetdata != null)
-                sb.Append("----------------Data Extracted--------------------\r\n");
-            if (this._nextpagelinkfindrulechain != null)
-                sb.Append("----------------Data Extracted From Next Page-------------------\r\n");
-            if (this._repository != null)
-                sb.Append("Repository:           ready\r\n");
-            return sb.ToString();
+            return (this._uriset != null ? "URL set:           " + this._uriset + "\r\n" : "") + this._steps.GetSummary();
         }
 
         public Plan BuildAsExecPlan(string planName)
         {
-            if (this.IsCompleted)
-            {
-                Plan p = new Plan(planName, null);
-                p.WorkflowTag = DesignerTags.DataExtractOnPagedWebpageWorkflow;
-                p.InsertAction(new PagedWebpageDataExtractAction(this._uriset, this._findrulechain, this._targetdata, this._nextpagelinkfindrulechain));
-                // Results are stored only when a repository step was set.
-                if (this._repository != null)
-                    p.InsertAction(new StoreDataInXmlAction(this._repository));
-                return p;
-            }
-            else
-                throw new Exception("The plan design is not completed!");
+            Plan p = this.BuildAsTestExecPlan(planName);
+            // Results are stored only when a repository step was set.
+            if (this.Repository != null)
+                p.InsertAction(new StoreDataInXmlAction(this.Repository));
+            return p;
         }
 
         /// <summary>
@@ -226,15 +137,12 @@ namespace SelbeTro.WebDataExtract.Design
         /// </summary>
         public Plan BuildAsTestExecPlan(string planName)
         {
-            if (this.IsCompleted)
-            {
-                Plan p = new Plan(planName);
-                p.WorkflowTag = DesignerTags.DataExtractOnPagedWebpageWorkflow;
-                p.InsertAction(new PagedWebpageDataExtractAction(this._uriset, this._findrulechain, this._targetdata, this._nextpagelinkfindrulechain));
-                return p;
-            }
-            else
+            if (!this.IsCompleted)
                 throw new Exception("The plan design is not completed!");
+            Plan p = new Plan(planName);
+            p.WorkflowTag = DesignerTags.DataExtractOnPagedWebpageWorkflow;
+            p.InsertAction(new PagedWebpageDataExtractAction(this._uriset, this.RawFindRuleChain, this.TargetData, this.NextPageLinkFindRuleChain));
+            return p;
         }
     }
 }
