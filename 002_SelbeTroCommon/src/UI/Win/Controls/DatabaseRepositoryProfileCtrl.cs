@@ -17,14 +17,7 @@ namespace SelbeTro.Common.UI.Win.Controls
         {
             int top = 3;
             foreach (Control[] row in new[] { new Control[] { new Label { Text = "Connection:" }, _connection }, new Control[] { new Label { Text = "Table:" }, _table } })
-            {
-                row[0].SetBounds(3, top + 3, 90, 20);
-                row[1].SetBounds(96, top, Width - 99, row[1].Height);
-                row[1].Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
-                Controls.Add(row[0]);
-                Controls.Add(row[1]);
-                top += row[1].Height + 4;
-            }
+                LabeledRowLayout.AddRow(this, ref top, row[0], row[1]);
         }
 
         public TextBox ConnectionString { get { return _connection; } }

@@ -1,5 +1,6 @@
 using System;
 using System.Windows.Forms;
+using SelbeTro.Common.UI.Win.Controls;
 using System.Xml;
 
 namespace SelbeTro.WebDataExtract.UI.Win.Controls
@@ -32,14 +33,7 @@ namespace SelbeTro.WebDataExtract.UI.Win.Controls
             foreach (Control[] row in new[] {
                 new Control[] { new Label { Text = "Indicator:" }, _type }, new Control[] { new Label { Text = "Parameter:" }, _parameter },
                 new Control[] { new Label { Text = "Position:" }, _position }, new Control[] { new Label { Text = "Keyword:" }, _keyword } })
-            {
-                row[0].SetBounds(3, top + 3, 90, 20);
-                row[1].SetBounds(96, top, Width - 99, row[1].Height);
-                row[1].Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
-                Controls.Add(row[0]);
-                Controls.Add(row[1]);
-                top += row[1].Height + 4;
-            }
+                LabeledRowLayout.AddRow(this, ref top, row[0], row[1]);
         }
 
         public ComboBox IndicatorType { get { return _type; } }

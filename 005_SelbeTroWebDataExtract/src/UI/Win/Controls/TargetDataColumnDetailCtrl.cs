@@ -1,5 +1,6 @@
 using System;
 using System.Windows.Forms;
+using SelbeTro.Common.UI.Win.Controls;
 using SelbeTro.WebDataExtract.Html.IE;
 
 namespace SelbeTro.WebDataExtract.UI.Win.Controls
@@ -29,14 +30,7 @@ namespace SelbeTro.WebDataExtract.UI.Win.Controls
                 new Control[] { new Label { Text = "Name:" }, _name }, new Control[] { new Label { Text = "Caption:" }, _caption },
                 new Control[] { new Label { Text = "Data type:" }, _dataType }, new Control[] { new Label { Text = "Text refiner:" }, _refiner },
                 new Control[] { new Label { Text = "Select:" }, _indicator } })
-            {
-                row[0].SetBounds(3, top + 3, 90, 20);
-                row[1].SetBounds(96, top, Width - 99, row[1].Height);
-                row[1].Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
-                Controls.Add(row[0]);
-                Controls.Add(row[1]);
-                top += row[1].Height + 4;
-            }
+                LabeledRowLayout.AddRow(this, ref top, row[0], row[1]);
         }
 
         public NodeSelectIndicatorCtrl ColumnIndicatorCtrl { get { return _indicator; } }

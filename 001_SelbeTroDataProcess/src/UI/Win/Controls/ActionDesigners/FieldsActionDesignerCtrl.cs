@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
+using SelbeTro.Common.UI.Win.Controls;
 using SelbeTro.Automation;
 using SelbeTro.Automation.Designer;
 
@@ -17,14 +18,8 @@ namespace SelbeTro.DataProcess.UI.Win.Controls.ActionDesigners
 
         protected Control AddField(string name, Control editor)
         {
-            Label label = new Label { Text = name + ":" };
-            label.SetBounds(3, _top + 3, 110, 20);
-            editor.SetBounds(116, _top, Width - 119, editor.Height);
-            editor.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
             editor.Name = name;
-            Controls.Add(label);
-            Controls.Add(editor);
-            _top += editor.Height + 4;
+            LabeledRowLayout.AddRow(this, ref _top, new Label { Text = name + ":" }, editor, 110);
             _fields[name] = editor;
             return editor;
         }
