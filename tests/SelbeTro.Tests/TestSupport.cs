@@ -1,6 +1,8 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using SelbeTro.Automation;
 
@@ -11,6 +13,21 @@ namespace SelbeTro.Tests
     /// </summary>
     static class TestSupport
     {
+        [DllImport("libX11.so.6")]
+        static extern IntPtr XOpenDisplay(IntPtr name);
+
+        /// <summary>
+        /// Xvfb resets itself when its last client leaves, and GDI+ opens and closes a display
+        /// just before WinForms opens its own: a connection held for the whole run keeps WinForms
+        /// from reaching a server in the middle of that reset.
+        /// </summary>
+        [ModuleInitializer]
+        internal static void HoldDisplay()
+        {
+            if (Environment.OSVersion.Platform == PlatformID.Unix && Environment.GetEnvironmentVariable("DISPLAY") != null)
+                XOpenDisplay(IntPtr.Zero);
+        }
+
         /// <summary>
         /// Runs a plan's actions over the context the way PlanExecutor.Run does (Execute itself
         /// stops at the licence check).
@@ -82,4 +99,10 @@ namespace SelbeTro.Tests
             return true;
         }
     }
+}
+
+namespace System.Runtime.CompilerServices
+{
+    [AttributeUsage(AttributeTargets.Method)]
+    sealed class ModuleInitializerAttribute : Attribute { }
 }

@@ -44,9 +44,19 @@ namespace SelbeTro.Tests
             Assert.True(TestSupport.WaitFor(() => browser.Document != null && browser.Document.GetElementById("goods") != null));
         }
 
+        /// <summary>
+        /// The page's document: closing a dialog reloads the page, and the document is back once
+        /// that load ends.
+        /// </summary>
+        internal static HtmlDocument Page(MarkableWebbrowserCtrl browser)
+        {
+            Assert.True(TestSupport.WaitFor(() => browser.Document != null));
+            return browser.Document;
+        }
+
         static HtmlElement Cell(MarkableWebbrowserCtrl browser, int row, int column)
         {
-            return browser.Document.GetElementById("goods").Children[row].Children[column];
+            return Page(browser).GetElementById("goods").Children[row].Children[column];
         }
 
         /// <summary>
@@ -114,7 +124,7 @@ namespace SelbeTro.Tests
                 OpenPage(designer, browser, shop.Url(1));
                 MarkTable(browser);
                 // The link is selected and marked before the page it leads to loads.
-                browser.Document.GetElementById("next").InvokeMember("click");
+                Page(browser).GetElementById("next").InvokeMember("click");
                 browser.ContextMenuStrip.Items[2].PerformClick();
 
                 Assert.Equal(new[] { "apple1", "pear1", "apple2", "pear2", "apple3", "pear3" }, Shop.Names(Run(designer.GetDesignedAction())));

@@ -71,7 +71,7 @@ namespace SelbeTro.Tests
                 string folder = TestSupport.NewTempDir();
                 WebDataExtractUITests.OpenPage(form.Designer, form.Browser, shop.Url(1));
                 WebDataExtractUITests.MarkTable(form.Browser);
-                form.Browser.Document.GetElementById("next").InvokeMember("click");
+                WebDataExtractUITests.Page(form.Browser).GetElementById("next").InvokeMember("click");
                 form.Browser.ContextMenuStrip.Items[2].PerformClick();
                 Store(form.Designer, folder);
                 Assert.Equal(new[] { "apple1", "pear1", "apple2", "pear2", "apple3", "pear3" }, SaveLoadAndRun(form, folder));
