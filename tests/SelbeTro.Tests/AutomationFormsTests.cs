@@ -1,7 +1,6 @@
 using System.Data;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using SelbeTro.Automation;
 using SelbeTro.Automation.Designer;
@@ -26,15 +25,7 @@ namespace SelbeTro.Tests
                 Assert.Equal(new[] { "first", "second" }, form.Plans.Items.Cast<Plan>().Select(p => p.Name));
                 form.RunSelectedPlan();
 
-                string shown = null;
-                TestSupport.WhenShown<Form>(box =>
-                {
-                    shown = (string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box);
-                    box.Close();
-                }, f => f.GetType().Name == "MessageBoxForm");
-                typeof(SelbeTro.Automation.UI.Win.Controls.PlanExecutionOnProgressAdvCtrl).GetMethod("lnkViewOutput_LinkClicked", BindingFlags.NonPublic | BindingFlags.Instance)
-                    .Invoke(form.Progress, new object[] { null, null });
-                Assert.Contains("License validate failure:", shown);
+                Assert.Contains("License validate failure:", TestSupport.MessageShownByLink(form.Progress, "lnkViewOutput_LinkClicked"));
             }
         }
 

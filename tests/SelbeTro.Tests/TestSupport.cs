@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
@@ -61,8 +62,23 @@ namespace SelbeTro.Tests
         /// </summary>
         public static void Leave(Control control)
         {
-            typeof(Control).GetMethod("OnLeave", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+            typeof(Control).GetMethod("OnLeave", BindingFlags.NonPublic | BindingFlags.Instance)
                 .Invoke(control, new object[] { EventArgs.Empty });
+        }
+
+        /// <summary>
+        /// Calls the control's link-click handler and returns the text of the message box it shows.
+        /// </summary>
+        public static string MessageShownByLink(Control control, string handler)
+        {
+            string shown = null;
+            WhenShown<Form>(box =>
+            {
+                shown = (string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box);
+                box.Close();
+            }, f => f.GetType().Name == "MessageBoxForm");
+            control.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { null, null });
+            return shown;
         }
 
         /// <summary>

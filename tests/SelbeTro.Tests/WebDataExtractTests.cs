@@ -42,6 +42,19 @@ namespace SelbeTro.Tests
 
         public string Url(int page) { return Site.Url("goods" + page + ".html"); }
 
+        /// <summary>
+        /// A plain browser on the form, once it shows the first page's table.
+        /// </summary>
+        public WebBrowser Open(Form form)
+        {
+            WebBrowser browser = new WebBrowser();
+            form.Controls.Add(browser);
+            form.Show();
+            browser.Navigate(Url(1));
+            Assert.True(TestSupport.WaitFor(() => browser.Document != null && browser.Document.GetElementById("goods") != null));
+            return browser;
+        }
+
         public void Dispose() { Site.Dispose(); }
 
         public const string TableRule = "/HTML[i=0]/BODY[i=0]/TABLE[i=0]";
@@ -144,11 +157,7 @@ namespace SelbeTro.Tests
             using (Shop shop = new Shop())
             using (Form form = new Form())
             {
-                WebBrowser browser = new WebBrowser();
-                form.Controls.Add(browser);
-                form.Show();
-                browser.Navigate(shop.Url(1));
-                Assert.True(TestSupport.WaitFor(() => browser.Document != null && browser.Document.GetElementById("goods") != null));
+                WebBrowser browser = shop.Open(form);
                 HtmlElement price = browser.Document.GetElementById("goods").Children[2].Children[1];
                 Assert.Equal("Price: 2 EUR", price.InnerText);
 

@@ -84,6 +84,43 @@ namespace SelbeTro.Tests
             browser.ContextMenuStrip.Items[1].PerformClick();
         }
 
+        /// <summary>
+        /// The designer beside a marking browser on the form, with the first page's table marked.
+        /// </summary>
+        static MarkableWebbrowserCtrl MarkedBeside(Form form, IActionDesigner designer, Shop shop)
+        {
+            MarkableWebbrowserCtrl browser = Host(form, (Control)designer);
+            designer.LinkHelper(browser);
+            designer.Create();
+            OpenPage((Control)designer, browser, shop.Url(1));
+            MarkTable(browser);
+            return browser;
+        }
+
+        /// <summary>
+        /// Fills a flow designer's table steps by hand: the table's rule and the goods columns.
+        /// </summary>
+        internal static void DesignGoodsTable(Control designer)
+        {
+            DesignTargetRawDataFindRulesCtrl rules = TestSupport.Find<DesignTargetRawDataFindRulesCtrl>(designer, "designTargetRawDataFindRulesCtrl1");
+            rules.RuleString = Shop.TableRule;
+            TestSupport.Leave(rules);
+            DesignTargetDataCtrl data = TestSupport.Find<DesignTargetDataCtrl>(designer, "designTargetDataCtrl1");
+            data.Display(Shop.Goods());
+            TestSupport.Leave(data);
+        }
+
+        /// <summary>
+        /// Fills a flow designer's store step: goods.xml in the folder.
+        /// </summary>
+        internal static void Store(Control designer, string folder)
+        {
+            RepositoryProfileCtrl store = TestSupport.Find<RepositoryProfileCtrl>(designer, "repositoryProfileCtrl1");
+            store.Folder.Text = folder;
+            store.FileName.Text = "goods.xml";
+            TestSupport.Leave(store);
+        }
+
         static DataTable Run(IAction action)
         {
             Plan plan = new Plan("p");
@@ -98,11 +135,7 @@ namespace SelbeTro.Tests
             using (Form form = new Form { Width = 1000, Height = 700 })
             {
                 SimpleWebpageDataExtractActionDesignerCtrl designer = new SimpleWebpageDataExtractActionDesignerCtrl();
-                MarkableWebbrowserCtrl browser = Host(form, designer);
-                designer.LinkHelper(browser);
-                designer.Create();
-                OpenPage(designer, browser, shop.Url(1));
-                MarkTable(browser);
+                MarkableWebbrowserCtrl browser = MarkedBeside(form, designer, shop);
 
                 Assert.True(designer.IsCompleted);
                 DataTable table = Run(designer.GetDesignedAction());
@@ -118,11 +151,7 @@ namespace SelbeTro.Tests
             using (Form form = new Form { Width = 1000, Height = 700 })
             {
                 PagedWebpageDataExtractActionDesignerCtrl designer = new PagedWebpageDataExtractActionDesignerCtrl();
-                MarkableWebbrowserCtrl browser = Host(form, designer);
-                designer.LinkHelper(browser);
-                designer.Create();
-                OpenPage(designer, browser, shop.Url(1));
-                MarkTable(browser);
+                MarkableWebbrowserCtrl browser = MarkedBeside(form, designer, shop);
                 // The link is selected and marked before the page it leads to loads.
                 Page(browser).GetElementById("next").InvokeMember("click");
                 browser.ContextMenuStrip.Items[2].PerformClick();
@@ -168,16 +197,8 @@ namespace SelbeTro.Tests
                         file.FileName.Text = Path.Combine(dir, "urls.txt");
                         TestSupport.Leave(file);
                     }
-                    DesignTargetRawDataFindRulesCtrl rules = TestSupport.Find<DesignTargetRawDataFindRulesCtrl>(flow.Designer, "designTargetRawDataFindRulesCtrl1");
-                    rules.RuleString = Shop.TableRule;
-                    TestSupport.Leave(rules);
-                    DesignTargetDataCtrl data = TestSupport.Find<DesignTargetDataCtrl>(flow.Designer, "designTargetDataCtrl1");
-                    data.Display(Shop.Goods());
-                    TestSupport.Leave(data);
-                    RepositoryProfileCtrl store = TestSupport.Find<RepositoryProfileCtrl>(flow.Designer, "repositoryProfileCtrl1");
-                    store.Folder.Text = dir;
-                    store.FileName.Text = "goods.xml";
-                    TestSupport.Leave(store);
+                    DesignGoodsTable(flow.Designer);
+                    Store(flow.Designer, dir);
 
                     IPlanDesign design = (IPlanDesign)flow.Designer.GetType().GetProperty("Design").GetValue(flow.Designer);
                     Plan plan = design.BuildAsExecPlan("flow");
@@ -215,11 +236,7 @@ namespace SelbeTro.Tests
             using (Shop shop = new Shop())
             using (Form form = new Form())
             {
-                WebBrowser browser = new WebBrowser();
-                form.Controls.Add(browser);
-                form.Show();
-                browser.Navigate(shop.Url(1));
-                Assert.True(TestSupport.WaitFor(() => browser.Document != null && browser.Document.GetElementById("goods") != null));
+                WebBrowser browser = shop.Open(form);
                 HtmlElement table = browser.Document.GetElementById("goods");
 
                 using (DesignTargetNodeFindRuleDialog dialog = new DesignTargetNodeFindRuleDialog(browser.Document.Body, null))
@@ -241,11 +258,7 @@ namespace SelbeTro.Tests
             using (Shop shop = new Shop())
             using (Form form = new Form())
             {
-                WebBrowser browser = new WebBrowser();
-                form.Controls.Add(browser);
-                form.Show();
-                browser.Navigate(shop.Url(1));
-                Assert.True(TestSupport.WaitFor(() => browser.Document != null && browser.Document.GetElementById("goods") != null));
+                WebBrowser browser = shop.Open(form);
                 HtmlElement table = browser.Document.GetElementById("goods");
 
                 using (DesignTargetDataColumnsDialog dialog = new DesignTargetDataColumnsDialog(table, true, true))

@@ -1,12 +1,8 @@
-using System.Data;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using SelbeTro.Automation;
 using SelbeTro.Common.Helpers;
-using SelbeTro.Common.UI.Win.Controls;
-using SelbeTro.WebDataExtract.UI.Win.Controls;
 using SelbeTro.WebDataExtract.UI.Win.Controls.Shared;
 using SelbeTro.WebDataExtract.UI.Win.Forms;
 using Xunit;
@@ -15,14 +11,6 @@ namespace SelbeTro.Tests
 {
     public class WebExtractFormsTests
     {
-        static void Store(Control designer, string folder)
-        {
-            RepositoryProfileCtrl store = TestSupport.Find<RepositoryProfileCtrl>(designer, "repositoryProfileCtrl1");
-            store.Folder.Text = folder;
-            store.FileName.Text = "goods.xml";
-            TestSupport.Leave(store);
-        }
-
         /// <summary>
         /// Saves the form's plan, loads it back and runs it; the rows of the XML file it writes.
         /// </summary>
@@ -44,20 +32,12 @@ namespace SelbeTro.Tests
                 form.Show();
                 WebDataExtractUITests.OpenPage(form.Designer, form.Browser, shop.Url(1));
                 WebDataExtractUITests.MarkTable(form.Browser);
-                Store(form.Designer, folder);
+                WebDataExtractUITests.Store(form.Designer, folder);
                 Assert.StartsWith("URL:", form.Summary.Text);
                 Assert.Equal(new[] { "apple1", "pear1" }, SaveLoadAndRun(form, folder));
 
                 form.Test();
-                string shown = null;
-                TestSupport.WhenShown<Form>(box =>
-                {
-                    shown = (string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box);
-                    box.Close();
-                }, f => f.GetType().Name == "MessageBoxForm");
-                typeof(SelbeTro.Automation.UI.Win.Controls.PlanExecutionOnProgressSimpleCtrl).GetMethod("lnkOp_LinkClicked", BindingFlags.NonPublic | BindingFlags.Instance)
-                    .Invoke(form.Progress, new object[] { null, null });
-                Assert.Contains("License validate failure:", shown);
+                Assert.Contains("License validate failure:", TestSupport.MessageShownByLink(form.Progress, "lnkOp_LinkClicked"));
             }
         }
 
@@ -73,7 +53,7 @@ namespace SelbeTro.Tests
                 WebDataExtractUITests.MarkTable(form.Browser);
                 WebDataExtractUITests.Page(form.Browser).GetElementById("next").InvokeMember("click");
                 form.Browser.ContextMenuStrip.Items[2].PerformClick();
-                Store(form.Designer, folder);
+                WebDataExtractUITests.Store(form.Designer, folder);
                 Assert.Equal(new[] { "apple1", "pear1", "apple2", "pear2", "apple3", "pear3" }, SaveLoadAndRun(form, folder));
 
                 folder = TestSupport.NewTempDir();
@@ -82,13 +62,8 @@ namespace SelbeTro.Tests
                 UrlFileCtrl urls = TestSupport.Find<UrlFileCtrl>(form.Designer, "urlFileCtrl1");
                 urls.FileName.Text = Path.Combine(folder, "urls.txt");
                 TestSupport.Leave(urls);
-                DesignTargetRawDataFindRulesCtrl rules = TestSupport.Find<DesignTargetRawDataFindRulesCtrl>(form.Designer, "designTargetRawDataFindRulesCtrl1");
-                rules.RuleString = Shop.TableRule;
-                TestSupport.Leave(rules);
-                DesignTargetDataCtrl data = TestSupport.Find<DesignTargetDataCtrl>(form.Designer, "designTargetDataCtrl1");
-                data.Display(Shop.Goods());
-                TestSupport.Leave(data);
-                Store(form.Designer, folder);
+                WebDataExtractUITests.DesignGoodsTable(form.Designer);
+                WebDataExtractUITests.Store(form.Designer, folder);
                 Assert.Equal(new[] { "apple1", "pear1", "apple2", "pear2", "apple3", "pear3" }, SaveLoadAndRun(form, folder));
             }
         }
