@@ -85,12 +85,13 @@ namespace SelbeTro.Automation
         /// </summary>
         /// <param name="plan"></param>
         /// <param name="observer"></param>
-        public PlanExecutor(Plan plan, IPlanExecuteObserver observer)
+        /// <param name="context">what the actions find in the context before the first runs (a new context when null)</param>
+        public PlanExecutor(Plan plan, IPlanExecuteObserver observer, ExecutionContext context = null)
         {
             if (plan == null) throw new ArgumentNullException(
                 AutomationCommonSR.ArgumentNull);
             _plan = plan; 
-            _context = new ExecutionContext();
+            _context = context ?? new ExecutionContext();
             _message = new StringBuilder();
             _observer = observer;
         }

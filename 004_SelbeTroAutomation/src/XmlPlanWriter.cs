@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Xml;
 using SelbeTro.Common.Coder;
@@ -5,9 +6,9 @@ using SelbeTro.Common.Coder;
 namespace SelbeTro.Automation
 {
     /// <summary>
-    /// Writes plans as a plan file XmlPlanLoader reads: each action's type name, assembly file and
-    /// built-in parameters. A plan without a schedule is written to run daily at 00:00:00, since
-    /// the file format always holds one.
+    /// Writes plans as a plan file XmlPlanLoader reads: each action's type name, assembly file (its
+    /// path when it is not in the program folder) and built-in parameters. A plan without a
+    /// schedule is written to run daily at 00:00:00, since the file format always holds one.
     /// </summary>
     public class XmlPlanWriter
     {
@@ -27,7 +28,12 @@ namespace SelbeTro.Automation
                 {
                     XmlElement step = Append(xml, "Action", null);
                     Append(step, "ClassName", action.GetType().FullName);
-                    Append(step, "ServerName", Path.GetFileName(action.GetType().Assembly.Location));
+                    // ActionBuilder looks for a bare file name in the program folder, so an assembly
+                    // elsewhere (an add-on) is written with its path.
+                    string assembly = action.GetType().Assembly.Location;
+                    bool inProgramFolder = string.Equals(Path.GetDirectoryName(assembly),
+                        Path.GetFullPath(AppDomain.CurrentDomain.BaseDirectory).TrimEnd(Path.DirectorySeparatorChar), StringComparison.OrdinalIgnoreCase);
+                    Append(step, "ServerName", inProgramFolder ? Path.GetFileName(assembly) : assembly);
                     foreach (RuntimeParameter parameter in action.BuiltInParameters)
                     {
                         XmlElement p = Append(step, "Parameter", parameter.Value == null ? string.Empty : XmlCoder.Encode(parameter.Value.ToString()));

@@ -8,9 +8,10 @@ namespace SelbeTro.WebDataExtract
     /// Parses rule texts back into find rules: TargetFindRuleChain.ToString() ("/r1/r2"), each
     /// rule's ToString, and the index ("/TABLE[i=0]/TR[i=2]"), counter
     /// ("rootpath[tag=html]>population[TD=7]@", "rootpath[tag=TD]@entirepopulation[c=3]") and
-    /// attribute ("/TD[attr.id="x"]") paths of HtmlFindRuleBuilder, and the rules of the node find
-    /// rule dialog ("//div[2]", "//div@class='x'", "//li#3#"). A search starts at the page's
-    /// body, so the leading HTML and BODY steps of an index path are left out.
+    /// attribute ("/TD[attr.id="x"]") paths of HtmlFindRuleBuilder, the "TAG[name:x]" rule of Auto
+    /// Generate, and the rules of the node find rule dialog ("//div[2]", "//div@class='x'",
+    /// "//li#3#"). A search starts at the page's body, so the leading HTML and BODY steps of an
+    /// index path are left out.
     /// </summary>
     public class TargetFindRuleBuilder
     {
@@ -19,7 +20,7 @@ namespace SelbeTro.WebDataExtract
         private static readonly Regex POPULATION = new Regex(@"^rootpath\[tag=\w+\]>population\[(\w+)=(\d+)\]@$", RegexOptions.IgnoreCase);
         private static readonly Regex ENTIRE = new Regex(@"^rootpath\[tag=(\w+)\]@entirepopulation\[c=(\d+)\]$", RegexOptions.IgnoreCase);
         private static readonly Regex ATTRIBUTE = new Regex(@"^(\w+)\[attr\.([\w-]+)=""(.*)""\]$", RegexOptions.IgnoreCase);
-        private static readonly Regex KEYED = new Regex(@"^\w+\[(id|class|regx|innerhtml|innertext):", RegexOptions.IgnoreCase);
+        private static readonly Regex KEYED = new Regex(@"^\w+\[(id|class|name|regx|innerhtml|innertext):", RegexOptions.IgnoreCase);
         private static readonly Regex DIALOG_ATTRIBUTE = new Regex(@"^(\w+)@(id|class|regx|innerHtmlLike|innerTextLike)='(.*)'$", RegexOptions.IgnoreCase);
         private static readonly Regex DIALOG_COUNT = new Regex(@"^(\w+)#(\d+)#$");
 
@@ -85,6 +86,7 @@ namespace SelbeTro.WebDataExtract
                 {
                     case "id": return TagNodeIdFindRule.Create(piece);
                     case "class": return TagNodeClassFindRule.Create(piece);
+                    case "name": return TagNodeNameFindRule.Create(piece);
                     case "regx": return RegxMatchTargetFindRule.Create(piece);
                     case "innerhtml": return InnerHtmlMatchTargetFindRule.Create(piece);
                     default: return InnerTextMatchTargetFindRule.Create(piece);

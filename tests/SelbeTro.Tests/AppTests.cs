@@ -13,11 +13,6 @@ namespace SelbeTro.Tests
 {
     public class AppTests
     {
-        static T Field<T>(object owner, string name)
-        {
-            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
-        }
-
         static void SaveSetting(Action<SetClientForm> change)
         {
             using (SetClientForm form = new SetClientForm())
@@ -46,16 +41,17 @@ namespace SelbeTro.Tests
             main.Show();
             Assert.True(main.Visible);
             int before = AutoAgent.Current.PlanNum;
-            Field<ToolStripButton>(main, "toolStripButtonStartAuto").PerformClick();
+            TestSupport.Field<ToolStripButton>(main, "toolStripButtonStartAuto").PerformClick();
             Assert.Equal(before + 2, AutoAgent.Current.PlanNum);
-            Assert.Equal("Automation agent started with 2 plan(s) definition loaded.", Field<ToolStripStatusLabel>(main, "toolStripStatusLabel1").Text);
-            Field<ToolStripButton>(main, "toolStripButtonStopAuto").PerformClick();
+            Assert.Equal("Automation agent started with 2 plan(s) definition loaded.", TestSupport.Field<ToolStripStatusLabel>(main, "toolStripStatusLabel1").Text);
+            TestSupport.Field<ToolStripButton>(main, "toolStripButtonStopAuto").PerformClick();
             Assert.Equal(0, AutoAgent.Current.PlanNum);
-            Assert.True(Field<ToolStripButton>(main, "toolStripButtonStartAuto").Enabled);
+            Assert.True(TestSupport.Field<ToolStripButton>(main, "toolStripButtonStartAuto").Enabled);
 
-            Field<ToolStripButton>(main, "toolStripButtonHideInTaskBar").PerformClick();
+            TestSupport.Field<ToolStripButton>(main, "toolStripButtonHideInTaskBar").PerformClick();
             Assert.True(WebDataExtractorApp.IsRunInBackground);
-            Assert.True(Field<NotifyIcon>(main, "notifyIcon1").Visible);
+            Assert.True(TestSupport.Field<NotifyIcon>(main, "notifyIcon1").Visible);
+            Assert.NotNull(TestSupport.Field<NotifyIcon>(main, "notifyIcon1").Icon);
             typeof(MainForm).GetMethod("notifyIcon1_MouseDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance)
                 .Invoke(main, new object[] { null, new MouseEventArgs(MouseButtons.Left, 2, 0, 0, 0) });
             Assert.False(WebDataExtractorApp.IsRunInBackground);

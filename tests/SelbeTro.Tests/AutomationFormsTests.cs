@@ -1,8 +1,12 @@
+using System;
 using System.Data;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Reflection.Emit;
 using System.Windows.Forms;
 using SelbeTro.Automation;
+using SelbeTro.Automation.Actions;
 using SelbeTro.Automation.Designer;
 using SelbeTro.Automation.UI.Win.Forms;
 using SelbeTro.WebBrowserX.IE.Controls;
@@ -26,7 +30,24 @@ namespace SelbeTro.Tests
                 form.RunSelectedPlan();
 
                 Assert.Contains("License validate failure:", TestSupport.MessageShownByLink(form.Progress, "lnkViewOutput_LinkClicked"));
+                form.Plans.SelectedIndex = 1;
+                form.RunSelectedPlan();
+                Assert.Equal("PlanExecutor{Name=second}", TestSupport.Field<PlanExecutor>(form.Progress, "_executor").ToString());
             }
+        }
+
+        /// <summary>
+        /// An action of an add-on assembly outside the program folder.
+        /// </summary>
+        static IAction AddonAction()
+        {
+            string dir = TestSupport.NewTempDir();
+            AssemblyBuilder addon = AppDomain.CurrentDomain.DefineDynamicAssembly(new AssemblyName("Addon"), AssemblyBuilderAccess.Save, dir);
+            TypeBuilder type = addon.DefineDynamicModule("Addon", "Addon.dll").DefineType("Addon.AddonAction", TypeAttributes.Public, typeof(OutputDatetimeAction));
+            type.DefineDefaultConstructor(MethodAttributes.Public);
+            type.CreateType();
+            addon.Save("Addon.dll");
+            return (IAction)Activator.CreateInstance(Assembly.LoadFrom(Path.Combine(dir, "Addon.dll")).GetType("Addon.AddonAction"));
         }
 
         [Fact]
@@ -42,6 +63,7 @@ namespace SelbeTro.Tests
                     form.Show();
                     form.PlanName.Text = "shop";
                     form.Designers.SelectedItem = DesignerRegister.GetItem(typeof(SelbeTro.WebDataExtract.Actions.SimpleWebpageDataExtractAction));
+                    Assert.Equal("SimpleWebpageDataExtractAction", form.Designers.GetItemText(form.Designers.SelectedItem));
                     form.AddAction();
                     MarkableWebbrowserCtrl browser = (MarkableWebbrowserCtrl)form.Helper;
                     WebDataExtractUITests.OpenPage((Control)form.Designer, browser, shop.Url(1));
@@ -53,12 +75,13 @@ namespace SelbeTro.Tests
                     ((Control)form.Designer).Controls.Find("txtColumn", true)[0].Text = "Name";
                     ((Control)form.Designer).Controls.Find("txtParameters", true)[0].Text = "pear";
                     form.ApplyAction();
+                    form.Actions.Items.Insert(0, AddonAction());
                     form.SavePlan(file);
                 }
 
                 Plan plan = new XmlPlanLoader().Load(file).Single();
                 Assert.Equal("shop", plan.Name);
-                Assert.Equal(new[] { "SimpleWebpageDataExtractAction", "FilterDataTableAction" }, plan.Actions.Select(a => a.GetType().Name));
+                Assert.Equal(new[] { "AddonAction", "SimpleWebpageDataExtractAction", "FilterDataTableAction" }, plan.Actions.Select(a => a.GetType().Name));
                 DataTable table = (DataTable)TestSupport.RunActions(plan).Read();
                 Assert.Equal(new[] { "pear1" }, Shop.Names(table));
             }
@@ -75,6 +98,7 @@ namespace SelbeTro.Tests
                     form.LoadAssembly(typeof(SelbeTro.DataProcess.Actions.FilterDataTableAction).Assembly.Location);
                     Assert.Contains("SelbeTro.DataProcess.Actions.FilterDataTableAction", form.Actions.Items.Cast<string>());
                     Assert.Equal(7, form.Pairs.CheckedItems.Count);
+                    Assert.Contains("FilterDataTableAction <- FilterDataTableActionDesignerCtrl", form.Pairs.Items.Cast<object>().Select(form.Pairs.GetItemText));
                     form.RegisterChecked();
                 }
                 Assert.Equal(7, File.ReadAllLines(DesignerRegister.ConfigFile).Length);

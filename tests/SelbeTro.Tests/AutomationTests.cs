@@ -92,6 +92,8 @@ namespace SelbeTro.Tests
             context.Write("NewNameInContext", "when");
             TestSupport.RunActions(plan, context);
             Assert.IsType<DateTime>(context.Read("when"));
+            TestSupport.RunActions(plan, context);
+            Assert.Equal(2, ((SelbeTro.Automation.Actions.SequenceBatchAction)plan.Actions[0]).Actions.Length);
 
             Plan bad = LoadOne("<Action><ClassName>SelbeTro.Automation.Actions.SequenceBatchAction</ClassName>"
                 + "<Parameter Name=\"ActionParameters\">No.Such.Action</Parameter></Action>");

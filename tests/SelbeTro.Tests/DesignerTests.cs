@@ -3,6 +3,7 @@ using System.Linq;
 using System.Windows.Forms;
 using SelbeTro.Automation;
 using SelbeTro.Automation.Designer;
+using SelbeTro.Automation.UI.Win.Forms;
 using SelbeTro.Common.UI.Win.Controls;
 using SelbeTro.DataProcess.Actions;
 using SelbeTro.DataProcess.UI.Win.Controls;
@@ -87,11 +88,13 @@ namespace SelbeTro.Tests
         const string Login = "<html><head><title>Login</title></head><body><form action=\"welcome.html\" method=\"post\">"
             + "<input type=\"text\" name=\"user\" value=\"ann\"/><input type=\"submit\" name=\"go\" value=\"Enter\"/></form></body></html>";
 
+        /// <summary>
+        /// The login page in the browser, which is on the form.
+        /// </summary>
         static WebBrowser OpenLogin(Form form, TestSite site, WebBrowser browser)
         {
             site["login.html"] = Login;
             site["welcome.html"] = "<html><head><title>Welcome</title></head><body>hello</body></html>";
-            form.Controls.Add(browser);
             form.Show();
             browser.Navigate(site.Url("login.html"));
             Assert.True(TestSupport.WaitFor(() => browser.Document != null && browser.Document.Title == "Login"));
@@ -123,7 +126,7 @@ namespace SelbeTro.Tests
                 using (TestSite site = new TestSite())
                 using (Form form = new Form())
                 {
-                    WebBrowser browser = OpenLogin(form, site, new WebBrowser());
+                    WebBrowser browser = OpenLogin(form, site, new WebBrowser { Parent = form });
                     RunOn(browser, action);
                     Assert.Equal("Welcome", browser.Document.Title);
                     Assert.Contains(site.Received, r => r.StartsWith("POST welcome.html user=ann"));
@@ -133,31 +136,32 @@ namespace SelbeTro.Tests
         }
 
         [Fact]
-        public void BrowserActionDesignerRecordsTheClickedElementAndThePlanKeepsIt()
+        public void BrowserActionDesignedOnTheHelperPageTestRunsOnIt()
         {
+            string file = System.IO.Path.Combine(TestSupport.NewTempDir(), "login.xml");
             using (TestSite site = new TestSite())
-            using (Form form = new Form())
+            using (PlanDesignForm form = new PlanDesignForm())
             {
-                MarkableWebbrowserCtrl browser = (MarkableWebbrowserCtrl)OpenLogin(form, site, new MarkableWebbrowserCtrl { Dock = DockStyle.Fill });
-                ClickButtonByPathAndSubmitWebBrowserActionDesignerCtrl designer = new ClickButtonByPathAndSubmitWebBrowserActionDesignerCtrl();
-                designer.LinkHelper(browser);
-                designer.Create();
+                // Registered only with an Enterprise licence: the test hands the form its item.
+                form.Designers.SelectedIndex = form.Designers.Items.Add(new DesignerRegisterItem(typeof(ClickButtonByPathAndSubmitWebBrowserAction),
+                    typeof(ClickButtonByPathAndSubmitWebBrowserActionDesignerCtrl), typeof(MarkableWebbrowserCtrl)));
+                form.AddAction();
+                MarkableWebbrowserCtrl browser = (MarkableWebbrowserCtrl)OpenLogin(form, site, (WebBrowser)form.Helper);
                 browser.Document.GetElementsByTagName("input")[1].InvokeMember("click");
-                Assert.True(designer.IsCompleted);
-                IAction action = designer.GetDesignedAction();
+                Assert.True(form.Designer.IsCompleted);
+                // Auto Generate's fourth rule is the element's name.
+                for (int click = 0; click < 4; click++)
+                    TestSupport.Find<Button>((Control)form.Designer, "btnAutoGenerate").PerformClick();
+                form.ApplyAction();
+                form.SavePlan(file);
+                Plan loaded = new XmlPlanLoader().Load(file).Single();
+                Assert.Equal("/INPUT[name:go]", ((ClickButtonByPathAndSubmitWebBrowserAction)loaded.Actions.Single()).ControlFindRuleChain.ToString());
 
-                RuntimeParameter rule = action.BuiltInParameters.Single();
-                string plan = "<Plan><Name>login</Name><Schedule><Hour>1</Hour><Minute>0</Minute><Second>0</Second></Schedule><Action>"
-                    + "<ClassName>" + action.GetType().FullName + "</ClassName><ServerName>SelbeTro.Extensions.dll</ServerName>"
-                    + "<Parameter Name=\"" + rule.Name + "\">" + System.Security.SecurityElement.Escape(SelbeTro.Common.Coder.XmlCoder.Encode((string)rule.Value)) + "</Parameter>"
-                    + "</Action></Plan>";
-                IAction loaded = new XmlPlanLoader().Load(plan).Single().Actions.Single();
-                Assert.Equal(rule.Value, ((ClickButtonByPathAndSubmitWebBrowserAction)loaded).ControlFindRuleChain.ToString());
-
-                browser.Navigate(site.Url("login.html"));
-                Assert.True(TestSupport.WaitFor(() => browser.Document != null && browser.Document.Title == "Login"));
-                RunOn(browser, loaded);
+                form.TestRun();
+                ExecutionContext context = TestSupport.Field<ExecutionContext>(TestSupport.Field<PlanExecutor>(form.Progress, "_executor"), "_context");
+                TestSupport.RunActions(loaded, context);
                 Assert.Equal("Welcome", browser.Document.Title);
+                Assert.Contains(site.Received, r => r.StartsWith("POST welcome.html user=ann"));
                 Assert.Empty(SelbeTro.Extensions.Actions.ActionsRegister.GetAllDesignerRegisterItems());
             }
         }

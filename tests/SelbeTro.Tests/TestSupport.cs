@@ -52,6 +52,14 @@ namespace SelbeTro.Tests
             return dir;
         }
 
+        /// <summary>
+        /// The value of the owner's private field.
+        /// </summary>
+        public static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+        }
+
         public static T Find<T>(Control parent, string name) where T : Control
         {
             return (T)parent.Controls.Find(name, true).Single();
@@ -71,13 +79,21 @@ namespace SelbeTro.Tests
         /// </summary>
         public static string MessageShownByLink(Control control, string handler)
         {
+            return MessageShownBy(() => control.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { null, null }));
+        }
+
+        /// <summary>
+        /// Does the work and returns the text of the message box it shows.
+        /// </summary>
+        public static string MessageShownBy(Action work)
+        {
             string shown = null;
             WhenShown<Form>(box =>
             {
                 shown = (string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box);
                 box.Close();
             }, f => f.GetType().Name == "MessageBoxForm");
-            control.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { null, null });
+            work();
             return shown;
         }
 

@@ -1,5 +1,7 @@
 using System;
 using System.Data;
+using System.Drawing;
+using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -101,6 +103,15 @@ namespace SelbeTro.Tests
                 Assert.Equal("XML shop", WebDataExtractor.ExtractInnerText("xml", shop.Site.Url("goods.xml"), "/title"));
                 Assert.Throws<NoSupportedExtractorException>(() => WebDataExtractor.GetExtractor("pdf"));
             }
+
+            string dir = TestSupport.NewTempDir();
+            using (Bitmap picture = new Bitmap(3, 2))
+                picture.Save(Path.Combine(dir, "a.png"), ImageFormat.Png);
+            File.WriteAllText(Path.Combine(dir, "pictures.html"), "<html><body><img src=\"a.png\"/></body></html>");
+            TargetData pictures = TargetData.FromXml("<TargetData DataName=\"pictures\" IsTabular=\"False\"><column><col>Picture</col><datatype>System.Drawing.Image</datatype>"
+                + "<NodeSelectIndicator type=\"Default\"><Position>Image</Position></NodeSelectIndicator></column></TargetData>");
+            Image image = (Image)WebDataExtractor.Extract("html", new Uri(Path.Combine(dir, "pictures.html")).AbsoluteUri, "/IMG[i=0]", pictures).Rows[0]["Picture"];
+            Assert.Equal(3, image.Width);
         }
 
         [Fact]

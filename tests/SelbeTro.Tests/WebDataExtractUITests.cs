@@ -60,20 +60,25 @@ namespace SelbeTro.Tests
         }
 
         /// <summary>
-        /// Marks the table as the user does: the two cells of the first row as new columns, then
-        /// the next row's first cell added to the first column.
+        /// Marks the table as the user does: the two cells of the first row as new columns (the
+        /// suggested name, which breaks the name rule, is refused first), then the next row's first
+        /// cell added to the first column.
         /// </summary>
         internal static void MarkTable(MarkableWebbrowserCtrl browser)
         {
             foreach (var column in new[] { new { Cell = 0, Name = "Name" }, new { Cell = 1, Name = "Price" } })
             {
                 Cell(browser, 1, column.Cell).InvokeMember("click");
+                DialogResult suggested = DialogResult.OK;
                 TestSupport.WhenShown<DesignTargetDataColumnDialog>(dialog =>
                 {
+                    TestSupport.Find<Button>(dialog, "btnOK").PerformClick();
+                    suggested = dialog.DialogResult;
                     TestSupport.Find<TargetDataColumnDetailCtrl>(dialog, "targetDataColumnDetailCtrl1").ColumnName.Text = column.Name;
                     TestSupport.Find<Button>(dialog, "btnOK").PerformClick();
                 });
                 browser.ContextMenuStrip.Items[0].PerformClick();
+                Assert.Equal(DialogResult.None, suggested);
             }
             Cell(browser, 2, 0).InvokeMember("click");
             TestSupport.WhenShown<SelectTargetDataColumnDialog>(dialog =>

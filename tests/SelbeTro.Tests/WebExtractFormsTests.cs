@@ -30,6 +30,7 @@ namespace SelbeTro.Tests
             using (WebpageDataExtract3Form form = new WebpageDataExtract3Form())
             {
                 form.Show();
+                Assert.Equal("The action's design is not completed.", TestSupport.MessageShownBy(form.Test));
                 WebDataExtractUITests.OpenPage(form.Designer, form.Browser, shop.Url(1));
                 WebDataExtractUITests.MarkTable(form.Browser);
                 WebDataExtractUITests.Store(form.Designer, folder);

@@ -95,6 +95,8 @@ namespace SelbeTro.Automation.Actions
             }
             try
             {
+                // Built anew on each run, so a plan that runs again runs the batch once.
+                _actions.Clear();
                 foreach (string item in _actionsString)
                 {
 

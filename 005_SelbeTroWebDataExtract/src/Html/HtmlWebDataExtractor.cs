@@ -75,6 +75,9 @@ namespace SelbeTro.WebDataExtract.Html
         /// </summary>
         public DataTable Extract(Uri uri, ITargetFindRule[] rules, TargetData targetdata)
         {
+            // Relative addresses of linked objects (images) are read against the page, as after
+            // Open(Uri).
+            _sessionUri = uri;
             CreateNewWebBrowser(uri);
 
             // The table is built before the search, so a target that is not found still returns an
@@ -96,6 +99,7 @@ namespace SelbeTro.WebDataExtract.Html
         /// </summary>
         public int Extract(Uri uri, ITargetFindRule[] rules, TargetData targetdata, DataTable databag)
         {
+            _sessionUri = uri;
             CreateNewWebBrowser(uri);
 
             HtmlElement targetnode = this.TrytoFindTarget(rules);

@@ -12,6 +12,7 @@ namespace SelbeTro.Automation.UI.Win.Controls
     public class PlanExecutionOnProgressAdvCtrl : UserControl, IPlanExecuteObserver
     {
         private PlanExecutor _executor;
+        private Plan _executorPlan;
         private Plan _currentPlan;
         private bool _isrunning;
 
@@ -41,10 +42,13 @@ namespace SelbeTro.Automation.UI.Win.Controls
                 return;
             }
             this.planViewerCtrl1.RefreshPlan();
-            // The executor is created on the first Start only and reused afterwards. It keeps the
-            // plan it was built with even if BindPlan is called again.
-            if (_executor == null)
+            // The executor is reused while the same plan stays bound; another bound plan gets a new
+            // one.
+            if (_executor == null || _executorPlan != _currentPlan)
+            {
                 _executor = new PlanExecutor(_currentPlan, this);
+                _executorPlan = _currentPlan;
+            }
             _executor.Execute();
         }
 

@@ -43,12 +43,12 @@ namespace SelbeTro.Automation.UI.Win.Controls
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public void Start(Plan plan)
+        public void Start(Plan plan, ExecutionContext context = null)
         {
             _currentPlan = plan;
             // A new executor replaces any earlier one. GetOutput and the link's details text then
             // refer to this run.
-            _executor = new PlanExecutor(plan, this);
+            _executor = new PlanExecutor(plan, this, context);
             _executor.Execute();
         }
 

@@ -17,7 +17,7 @@ namespace SelbeTro.Automation.UI.Win.Forms
         private readonly TextBox _name = new TextBox { Text = "Plan" };
         private readonly CheckBox _scheduled = new CheckBox { Text = "Daily at", AutoSize = true };
         private readonly DateTimePicker _time = new DateTimePicker { Format = DateTimePickerFormat.Time, ShowUpDown = true, Width = 100 };
-        private readonly ComboBox _designers = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Width = 220 };
+        private readonly ComboBox _designers = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Width = 220, FormattingEnabled = true };
         private readonly ListBox _actions = new ListBox { Dock = DockStyle.Left, Width = 220 };
         private readonly Panel _designerPanel = new Panel { Dock = DockStyle.Left, Width = 460 };
         private readonly Panel _helperPanel = new Panel { Dock = DockStyle.Fill };
@@ -171,9 +171,16 @@ namespace SelbeTro.Automation.UI.Win.Forms
             return plan;
         }
 
+        /// <summary>
+        /// Runs the plan; a browser helper goes into the run's context under "WebBrowser", where
+        /// the browser actions work on the page marked in it.
+        /// </summary>
         public void TestRun()
         {
-            _progress.Start(BuildPlan());
+            ExecutionContext context = new ExecutionContext();
+            if (Helper is WebBrowser)
+                context.Write("WebBrowser", Helper);
+            _progress.Start(BuildPlan(), context);
         }
 
         public void SavePlan(string file)

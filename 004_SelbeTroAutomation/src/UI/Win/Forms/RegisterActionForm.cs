@@ -16,7 +16,7 @@ namespace SelbeTro.Automation.UI.Win.Forms
     {
         private readonly TextBox _assembly = new TextBox();
         private readonly ListBox _actions = new ListBox { Dock = DockStyle.Left, Width = 260 };
-        private readonly CheckedListBox _pairs = new CheckedListBox { Dock = DockStyle.Fill };
+        private readonly CheckedListBox _pairs = new CheckedListBox { Dock = DockStyle.Fill, FormattingEnabled = true };
 
         public RegisterActionForm()
         {
@@ -35,6 +35,7 @@ namespace SelbeTro.Automation.UI.Win.Forms
                         LoadAssembly(dialog.FileName);
             };
             register.Click += (s, e) => RegisterChecked();
+            _pairs.Format += (s, e) => { DesignerRegisterItem item = (DesignerRegisterItem)e.ListItem; e.Value = item.ActionType.Name + " <- " + item.DesignerType.Name; };
             top.Controls.AddRange(new Control[] { _assembly, browse, register });
             Controls.Add(_pairs);
             Controls.Add(_actions);
@@ -68,7 +69,6 @@ namespace SelbeTro.Automation.UI.Win.Forms
             {
                 UserMessage.ShowException("The assembly can't be read.", ex);
             }
-            _pairs.Format += (s, e) => { DesignerRegisterItem item = (DesignerRegisterItem)e.ListItem; e.Value = item.ActionType.Name + " <- " + item.DesignerType.Name; };
         }
 
         public void RegisterChecked()

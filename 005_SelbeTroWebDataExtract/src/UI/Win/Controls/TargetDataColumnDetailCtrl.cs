@@ -105,8 +105,7 @@ namespace SelbeTro.WebDataExtract.UI.Win.Controls
         public TargetDataColumn CreateEntity()
         {
             TargetDataColumn column = new TargetDataColumn(_name.Text);
-            UpdateEntity(column);
-            return column;
+            return UpdateEntity(column) ? column : null;
         }
 
         public bool UpdateEntity(TargetDataColumn column)

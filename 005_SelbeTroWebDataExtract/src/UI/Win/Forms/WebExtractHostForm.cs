@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using SelbeTro.Automation;
 using SelbeTro.Automation.Designer;
 using SelbeTro.Automation.UI.Win.Controls;
+using SelbeTro.Common.UI.Win;
 using SelbeTro.WebBrowserX.IE.Controls;
 using SelbeTro.WebDataExtract.Design;
 
@@ -71,6 +72,11 @@ namespace SelbeTro.WebDataExtract.UI.Win.Forms
 
         public void Test()
         {
+            if (!Workflow.Design.IsCompleted)
+            {
+                UserMessage.ShowError("The action's design is not completed.");
+                return;
+            }
             _output.DataSource = null;
             _progress.Start(Workflow.Design.BuildAsTestExecPlan(Text));
         }
