@@ -85,7 +85,7 @@ namespace SelbeTro.Automation
         /// </summary>
         /// <param name="plan"></param>
         /// <param name="observer"></param>
-        /// <param name="context">what the actions find in the context before the first runs (a new context when null)</param>
+        /// <param name="context">the context the actions start with; a new one when null</param>
         public PlanExecutor(Plan plan, IPlanExecuteObserver observer, ExecutionContext context = null)
         {
             if (plan == null) throw new ArgumentNullException(
