@@ -91,12 +91,12 @@ namespace SelbeTro.Tests
         /// <summary>
         /// The login page in the browser, which is on the form.
         /// </summary>
-        static WebBrowser OpenLogin(Form form, TestSite site, WebBrowser browser)
+        static WebBrowser OpenLogin(Form form, TestSite site, WebBrowser browser, Action<string> open = null)
         {
             site["login.html"] = Login;
             site["welcome.html"] = "<html><head><title>Welcome</title></head><body>hello</body></html>";
             form.Show();
-            browser.Navigate(site.Url("login.html"));
+            (open ?? browser.Navigate)(site.Url("login.html"));
             Assert.True(TestSupport.WaitFor(() => browser.Document != null && browser.Document.Title == "Login"));
             return browser;
         }
@@ -146,7 +146,8 @@ namespace SelbeTro.Tests
                 form.Designers.SelectedIndex = form.Designers.Items.Add(new DesignerRegisterItem(typeof(ClickButtonByPathAndSubmitWebBrowserAction),
                     typeof(ClickButtonByPathAndSubmitWebBrowserActionDesignerCtrl), typeof(MarkableWebbrowserCtrl)));
                 form.AddAction();
-                MarkableWebbrowserCtrl browser = (MarkableWebbrowserCtrl)OpenLogin(form, site, (WebBrowser)form.Helper);
+                Action<string> typeAndGo = url => { form.Url.Text = url; TestSupport.Find<Button>(form, "btnGo").PerformClick(); };
+                MarkableWebbrowserCtrl browser = (MarkableWebbrowserCtrl)OpenLogin(form, site, (WebBrowser)form.Helper, typeAndGo);
                 browser.Document.GetElementsByTagName("input")[1].InvokeMember("click");
                 Assert.True(form.Designer.IsCompleted);
                 // Auto Generate's fourth rule is the element's name.
@@ -157,7 +158,10 @@ namespace SelbeTro.Tests
                 Plan loaded = new XmlPlanLoader().Load(file).Single();
                 Assert.Equal("/INPUT[name:go]", ((ClickButtonByPathAndSubmitWebBrowserAction)loaded.Actions.Single()).ControlFindRuleChain.ToString());
 
-                form.TestRun();
+                OpenLogin(form, site, browser, typeAndGo);
+                Button test = TestSupport.Find<Button>(form, "btnTest");
+                Assert.True(test.Bottom <= test.Parent.Height, "Test is in the bar's shown part");
+                test.PerformClick();
                 ExecutionContext context = TestSupport.Field<ExecutionContext>(TestSupport.Field<PlanExecutor>(form.Progress, "_executor"), "_context");
                 TestSupport.RunActions(loaded, context);
                 Assert.Equal("Welcome", browser.Document.Title);

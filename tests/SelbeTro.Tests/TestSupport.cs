@@ -83,16 +83,18 @@ namespace SelbeTro.Tests
         }
 
         /// <summary>
-        /// Does the work and returns the text of the message box it shows.
+        /// Does the work and returns the text of the message box it shows (null, when the first
+        /// dialog it shows is another, which is closed).
         /// </summary>
         public static string MessageShownBy(Action work)
         {
             string shown = null;
             WhenShown<Form>(box =>
             {
-                shown = (string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box);
+                FieldInfo text = box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                shown = text == null ? null : (string)text.GetValue(box);
                 box.Close();
-            }, f => f.GetType().Name == "MessageBoxForm");
+            }, f => f.Modal);
             work();
             return shown;
         }

@@ -31,6 +31,7 @@ namespace SelbeTro.Tests
             {
                 form.Show();
                 Assert.Equal("The action's design is not completed.", TestSupport.MessageShownBy(form.Test));
+                Assert.Equal("The action's design is not completed.", TestSupport.MessageShownBy(TestSupport.Find<Button>(form, "btnSave").PerformClick));
                 WebDataExtractUITests.OpenPage(form.Designer, form.Browser, shop.Url(1));
                 WebDataExtractUITests.MarkTable(form.Browser);
                 WebDataExtractUITests.Store(form.Designer, folder);

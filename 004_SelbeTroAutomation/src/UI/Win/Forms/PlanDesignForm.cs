@@ -17,6 +17,7 @@ namespace SelbeTro.Automation.UI.Win.Forms
         private readonly TextBox _name = new TextBox { Text = "Plan" };
         private readonly CheckBox _scheduled = new CheckBox { Text = "Daily at", AutoSize = true };
         private readonly DateTimePicker _time = new DateTimePicker { Format = DateTimePickerFormat.Time, ShowUpDown = true, Width = 100 };
+        private readonly TextBox _url = new TextBox { Width = 500 };
         private readonly ComboBox _designers = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Width = 220, FormattingEnabled = true };
         private readonly ListBox _actions = new ListBox { Dock = DockStyle.Left, Width = 220 };
         private readonly Panel _designerPanel = new Panel { Dock = DockStyle.Left, Width = 460 };
@@ -29,7 +30,7 @@ namespace SelbeTro.Automation.UI.Win.Forms
         {
             Text = "Design And Extract";
             Size = new System.Drawing.Size(1100, 700);
-            FlowLayoutPanel top = new FlowLayoutPanel { Dock = DockStyle.Top, Height = 34 };
+            FlowLayoutPanel top = new FlowLayoutPanel { Dock = DockStyle.Top, Height = 34, AutoSize = true };
             top.Controls.Add(new Label { Text = "Name:", AutoSize = true });
             top.Controls.Add(_name);
             top.Controls.Add(_scheduled);
@@ -45,6 +46,10 @@ namespace SelbeTro.Automation.UI.Win.Forms
                 b.Click += (s, e) => act();
                 top.Controls.Add(b);
             }
+            FlowLayoutPanel address = new FlowLayoutPanel { Dock = DockStyle.Top, Height = 34 };
+            Button go = new Button { Text = "Go", AutoSize = true, Name = "btnGo" };
+            go.Click += (s, e) => GoToUrl();
+            address.Controls.AddRange(new Control[] { new Label { Text = "URL:", AutoSize = true }, _url, go });
             _designers.DisplayMember = "DesignerType";
             _designers.Format += (s, e) => e.Value = ((DesignerRegisterItem)e.ListItem).ActionType.Name;
             _designers.Items.AddRange(DesignerRegister.Items);
@@ -56,12 +61,14 @@ namespace SelbeTro.Automation.UI.Win.Forms
             Controls.Add(_designerPanel);
             Controls.Add(_actions);
             Controls.Add(_progress);
+            Controls.Add(address);
             Controls.Add(top);
         }
 
         public TextBox PlanName { get { return _name; } }
         public CheckBox Scheduled { get { return _scheduled; } }
         public DateTimePicker Time { get { return _time; } }
+        public TextBox Url { get { return _url; } }
         public ComboBox Designers { get { return _designers; } }
         public ListBox Actions { get { return _actions; } }
         public IActionDesigner Designer { get { return _designer; } }
@@ -88,6 +95,16 @@ namespace SelbeTro.Automation.UI.Win.Forms
                 _designer.LinkHelper(helper);
             }
             return _designer;
+        }
+
+        /// <summary>
+        /// Opens the typed address in the helper, when the helper is a browser.
+        /// </summary>
+        public void GoToUrl()
+        {
+            WebBrowser browser = Helper as WebBrowser;
+            if (browser != null)
+                browser.Navigate(_url.Text);
         }
 
         public void AddAction()

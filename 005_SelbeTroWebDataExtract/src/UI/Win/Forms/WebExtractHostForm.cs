@@ -70,13 +70,17 @@ namespace SelbeTro.WebDataExtract.UI.Win.Forms
 
         internal ISummaryShower SummaryShower { get { return new TextboxSummaryShower(_summary); } }
 
-        public void Test()
+        private bool DesignCompleted()
         {
             if (!Workflow.Design.IsCompleted)
-            {
                 UserMessage.ShowError("The action's design is not completed.");
+            return Workflow.Design.IsCompleted;
+        }
+
+        public void Test()
+        {
+            if (!DesignCompleted())
                 return;
-            }
             _output.DataSource = null;
             _progress.Start(Workflow.Design.BuildAsTestExecPlan(Text));
         }
@@ -93,6 +97,8 @@ namespace SelbeTro.WebDataExtract.UI.Win.Forms
 
         private void SaveAs()
         {
+            if (!DesignCompleted())
+                return;
             using (SaveFileDialog dialog = new SaveFileDialog { Filter = "Plan files|*.xml" })
                 if (dialog.ShowDialog(this) == DialogResult.OK)
                     SavePlan(dialog.FileName);
