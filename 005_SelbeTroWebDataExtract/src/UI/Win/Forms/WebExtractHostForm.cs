@@ -72,9 +72,10 @@ namespace SelbeTro.WebDataExtract.UI.Win.Forms
 
         private bool DesignCompleted()
         {
-            if (!Workflow.Design.IsCompleted)
+            bool completed = Workflow.Design.IsCompleted;
+            if (!completed)
                 UserMessage.ShowError("The action's design is not completed.");
-            return Workflow.Design.IsCompleted;
+            return completed;
         }
 
         public void Test()
