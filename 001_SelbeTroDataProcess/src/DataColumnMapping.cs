@@ -113,14 +113,15 @@ namespace SelbeTro.DataProcess
         }
 
         /// <summary>
-        /// Every entry is followed by "+", e.g. "a=&gt;b+c=&gt;d+". An unmapped entry adds a lone
-        /// "+".
+        /// Entries are joined with ",", the separator CreateMappings splits on, e.g.
+        /// "a=&gt;b,c=&gt;d". Unmapped entries are left out.
         /// </summary>
         public static string GetMappingsParsableString(DataColumnMapping[] mappings)
         {           
             StringBuilder sb = new StringBuilder();
             foreach (DataColumnMapping m in mappings)
-                sb.Append(m.ToParsableString() + "+");
+                if (m.IsMapped)
+                    sb.Append((sb.Length > 0 ? "," : string.Empty) + m.ToParsableString());
             return sb.ToString();
         }
 

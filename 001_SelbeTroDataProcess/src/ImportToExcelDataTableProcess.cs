@@ -179,6 +179,7 @@ namespace SelbeTro.DataProcess
 				// instance's process by its start time.
 				_openStartTime=DateTime.Now;
 				_app=new Excel.Application();
+				_openEndTime=DateTime.Now;
 				
 				_app.Visible=false;
 				_app.DisplayInfoWindow=false;
@@ -191,9 +192,6 @@ namespace SelbeTro.DataProcess
 					_workbook=_app.Workbooks.Open(_destexcelfile,Type.Missing,Type.Missing,Type.Missing,Type.Missing,Type.Missing,Type.Missing,Type.Missing,Type.Missing,Type.Missing,Type.Missing,Type.Missing,Type.Missing,Type.Missing,Type.Missing);
 				else
 					_workbook=_app.	Workbooks.Add(Type.Missing);
-
-
-				_openEndTime=DateTime.Now;
 			}
 			catch(Exception e)
 			{
@@ -210,8 +208,8 @@ namespace SelbeTro.DataProcess
 				_app.Workbooks.Close();
 				_app.Application.Quit();
 				_app.Quit();
-				Marshal.ReleaseComObject(_workbook);
-				Marshal.ReleaseComObject(_app);
+				if(Marshal.IsComObject(_workbook)) Marshal.ReleaseComObject(_workbook);
+				if(Marshal.IsComObject(_app)) Marshal.ReleaseComObject(_app);
 				_workbook=null;
 				_app=null;
 				GC.Collect();
@@ -227,8 +225,9 @@ namespace SelbeTro.DataProcess
 						p.Kill();
 				}
 			}
-			catch
+			catch(Exception e)
 			{
+				throw new DataTableProcessFailedException(this,"保存Excel文件失败","尝试保存Excel文件"+_destexcelfile+"失败",e);
 			}
 		}
 
@@ -261,7 +260,7 @@ namespace SelbeTro.DataProcess
 				foreach(DataRow row in data.Rows)
 				{
 					for(int col=0;col<row.ItemArray.Length;col++)
-						if(row[col]!=null)
+						if(row[col]!=null && !Convert.IsDBNull(row[col]))
 							if(row[col].GetType().IsValueType || row[col].GetType()==typeof(string))
 								sheet.Cells[rowIndex+rowTop,colsorts[col]+colLeft]=row[col];
 							else
@@ -298,7 +297,7 @@ namespace SelbeTro.DataProcess
 					// Value types and strings go straight into the cell; other objects are copied
 					// through the clipboard and pasted, which needs an STA thread.
 					for(int col=0;col<row.ItemArray.Length;col++)
-						if(row[col]!=null)
+						if(row[col]!=null && !Convert.IsDBNull(row[col]))
 							if(row[col].GetType().IsValueType || row[col].GetType()==typeof(string))
 								sheet.Cells[rowIndex+1,col+1]=row[col];
 							else

@@ -165,7 +165,8 @@ namespace SelbeTro.DataProcess
 
         private void OnRowsCopied(object sender, SqlRowsCopiedEventArgs args)
         {
-            _rowscopied += args.RowsCopied;
+            // RowsCopied already counts every row copied so far.
+            _rowscopied = args.RowsCopied;
             InvokeProgressUpdated();
         }
 

@@ -154,6 +154,7 @@ namespace SelbeTro.DataProcess
             {
                 _openStartTime=System.DateTime.Now;
                 _app = new ApplicationClass();
+                _openEndTime = System.DateTime.Now;
                 // Hidden and without alerts, so opening and SaveAs do not wait on dialogs.
                 _app.Visible = false;
                 _app.DisplayInfoWindow = false;
@@ -161,7 +162,6 @@ namespace SelbeTro.DataProcess
 
                 _workbook = _app.Workbooks.Open(_destexcelfile, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value,
                    Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value);
-                _openEndTime = System.DateTime.Now;
             }
             catch (Exception e)
             {
@@ -186,8 +186,8 @@ namespace SelbeTro.DataProcess
                 // force final cleanup!
                 GC.Collect();
 
-                // Kills every process named Excel whose start time lies strictly between the open
-                // timestamps. An Excel started by anything else in that window matches too.
+                // Kills every process named Excel whose start time lies strictly between the
+                // timestamps taken around starting this instance, not around opening the workbook.
                 System.Diagnostics.Process[] apps = System.Diagnostics.Process.GetProcessesByName("Excel");
                 DateTime startTime;
                 // Any failure in saving or cleanup is swallowed, and Process still returns the row

@@ -257,8 +257,9 @@ namespace SelbeTro.Automation
 		private void ResetTimer(double interval)
 		{
 			_timer.Stop();
-			// An interval of 1 s or less leaves the timer stopped.
-			if (interval > 1 * 1000)
+			// Any time still ahead arms the timer, however near; a timer left stopped would never
+			// run the plan.
+			if (interval > 0)
 			{
 				_timer.Interval = interval;
 				_timer.Start();

@@ -15,7 +15,7 @@ namespace SelbeTro.Automation
         /// Create(string, string) repeats this pattern as its own literal rather than using this
         /// constant, so editing the constant does not change how Create matches.
         /// </summary>
-        public const string REG_EXP = "^%[A-Z][:[A-Za-z]]%";
+        public const string REG_EXP = "^%([A-Z])(:([A-Za-z]+))?%";
 
         private string _name;
         private object _value;
@@ -168,24 +168,24 @@ namespace SelbeTro.Automation
 
         public static RuntimeParameter Create(string name, string valuestring)
         {
-            if (Regex.IsMatch(valuestring, @"^%[A-Z][:[A-Za-z]]%"))
+            if (Regex.IsMatch(valuestring, @"^%([A-Z])(:([A-Za-z]+))?%"))
             {
-                Match result = Regex.Match( valuestring, @"^%[A-Z][:[A-Za-z]]%" );
+                Match result = Regex.Match( valuestring, @"^%([A-Z])(:([A-Za-z]+))?%" );
 
                 RuntimeParameter param = null;
-                // Only text equal to %I%, %O% or %B%, ignoring case, sets Input, Output or Both
-                // with no value. Any other match keeps the whole string as a value with the
-                // default direction.
-                if ( string.Equals( result.Captures[0].Value, "%I%", StringComparison.CurrentCultureIgnoreCase ) )
+                // Only %I%, %O% or %B%, each optionally with ":keyword" (as in %I:Url%), sets
+                // Input, Output or Both with no value. Any other match keeps the whole string as a
+                // value with the default direction.
+                if ( string.Equals( result.Groups[1].Value, "I", StringComparison.CurrentCultureIgnoreCase ) )
                     param = new RuntimeParameter( name, null, ParameterDirection.Input );
-                else if ( string.Equals( result.Captures[0].Value, "%O%", StringComparison.CurrentCultureIgnoreCase ) )
+                else if ( string.Equals( result.Groups[1].Value, "O", StringComparison.CurrentCultureIgnoreCase ) )
                     param = new RuntimeParameter( name, null, ParameterDirection.Output ); 
-                else if ( string.Equals( result.Captures[0].Value, "%B%", StringComparison.CurrentCultureIgnoreCase ) )
+                else if ( string.Equals( result.Groups[1].Value, "B", StringComparison.CurrentCultureIgnoreCase ) )
                     param = new RuntimeParameter( name, null, ParameterDirection.Both ); 
                 else
                     param = new RuntimeParameter( name, valuestring );
 
-                param.KeyWord = result.Captures.Count > 3 ? result.Captures[2].Value : null;
+                param.KeyWord = result.Groups[3].Success ? result.Groups[3].Value : null;
                 return param;
             }
             else

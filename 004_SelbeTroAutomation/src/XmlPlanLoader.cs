@@ -25,7 +25,8 @@ namespace SelbeTro.Automation
             else if ( source is string )
             {
                 string src = ( string )source;
-                if ( Path.GetExtension( src ).Equals( ".xml", StringComparison.CurrentCultureIgnoreCase ) || Path.GetExtension( src ).Equals( ".plan", StringComparison.CurrentCultureIgnoreCase ) )
+                // EndsWith, not Path.GetExtension, which throws on the '<', '>' and '"' of XML text.
+                if ( src.EndsWith( ".xml", StringComparison.CurrentCultureIgnoreCase ) || src.EndsWith( ".plan", StringComparison.CurrentCultureIgnoreCase ) )
                     return LoadFromXmlFile( src );
                 else
                     return LoadFromXmlString( src );

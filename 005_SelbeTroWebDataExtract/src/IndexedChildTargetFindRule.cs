@@ -11,7 +11,7 @@ namespace SelbeTro.WebDataExtract
 	/// </summary>
 	internal class IndexedChildTargetFindRule:ITargetFindRule
 	{
-		public const string REGX="^[A-z][A-z0-9]*\\[\\d+\\]$";
+		public const string REGX="^[A-Za-z][A-Za-z0-9]*\\[\\d+\\]$";
 		
 		string _expectedtag;
 		int _expectedIndex;

@@ -35,14 +35,15 @@ namespace SelbeTro.WebDataExtract
                 }
                 catch
                 {
-                    return 0d;
+                    return 0f;
                 }
             }
             else if (column.DataType == typeof(DateTime))
             {
                 try
                 {
-                    return DateTime.Parse(raw.Replace(" ", string.Empty));
+                    // Spaces stay: they part the date from the time and the words of a date.
+                    return DateTime.Parse(raw);
                 }
                 catch
                 {

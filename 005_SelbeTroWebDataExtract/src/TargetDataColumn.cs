@@ -107,7 +107,7 @@ namespace SelbeTro.WebDataExtract
 
         public DataColumn ToDataColumn()
         {
-            DataColumn col = new DataColumn(_colnm, _datatype);
+            DataColumn col = new DataColumn(_colnm, this.DataType);
             col.Caption = _caption;
             return col;
         }

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Text;
 using System.Drawing;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 
 namespace SelbeTro.WebService.Client {
@@ -26,20 +27,37 @@ namespace SelbeTro.WebService.Client {
             MemoryStream buf = new MemoryStream( data, 0, len );
 
             BinaryFormatter _FormatterA = new BinaryFormatter();
+            // Only plain values of the core library (strings, numbers, dates, arrays of them)
+            // are read back; any other type in the payload is refused.
+            _FormatterA.Binder = new PlainValueBinder();
             Object obj = _FormatterA.Deserialize( buf );
 
             return obj;
         }
 
         public static Image ToImage( string base64str ) {
-            using ( MemoryStream buf = new MemoryStream( Convert.FromBase64String( base64str ) ) ) {
-                return Image.FromStream( buf );
-            }
+            // The stream stays open: the image reads from it for as long as it lives.
+            MemoryStream buf = new MemoryStream( Convert.FromBase64String( base64str ) );
+            return Image.FromStream( buf );
         }
 
         public static Icon ToIcon( string base64str ) {
             using ( MemoryStream buf = new MemoryStream( Convert.FromBase64String( base64str ) ) ) {
                 return new Icon( buf );
+            }
+        }
+
+        private class PlainValueBinder : SerializationBinder {
+            public override Type BindToType( string assemblyName, string typeName ) {
+                Type type = Type.GetType( typeName + ", " + assemblyName, false );
+                Type value = type;
+                while ( value != null && value.IsArray )
+                    value = value.GetElementType();
+                if ( value == null || value.Assembly != typeof( object ).Assembly
+                    || !( value.IsPrimitive || value.IsEnum || value == typeof( string ) || value == typeof( decimal )
+                        || value == typeof( DateTime ) || value == typeof( TimeSpan ) || value == typeof( Guid ) ) )
+                    throw new SerializationException( "Type not allowed: " + typeName );
+                return type;
             }
         }
 

@@ -59,6 +59,10 @@ namespace SelbeTro.Tests
             RuntimeParameter input = store.DefParameters.Single(p => p.Name == "paraOverwrite");
             Assert.Equal(ParameterDirection.Input, input.ParameterDirection);
             Assert.Equal("overwrite", input.KeyWord);
+            RuntimeParameter both = RuntimeParameter.Create("url", "%B:Url%");
+            Assert.Equal(ParameterDirection.Both, both.ParameterDirection);
+            Assert.Equal("Url", both.KeyWord);
+            Assert.Equal(ParameterDirection.Input, RuntimeParameter.Create("url", "%I%").ParameterDirection);
 
             Assert.Throws<PlanLoadFailedException>(() => new XmlPlanLoader().Load("<Plan><Name>x</Name></Plan>"));
             Assert.Throws<PlanLoadFailedException>(() => LoadOne("<Action><ClassName>No.Such.Action</ClassName></Action>"));

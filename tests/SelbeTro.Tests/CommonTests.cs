@@ -108,6 +108,7 @@ namespace SelbeTro.Tests
             Assert.Equal("http://h/other/p3.html", UriHelper.RepaireRelativeUrl(page, "/other/p3.html").AbsoluteUri);
             Assert.Equal("http://g/p4.html", UriHelper.RepaireRelativeUrl(page, "http://g/p4.html").AbsoluteUri);
             Assert.Throws<ArgumentException>(() => UriHelper.RepaireRelativeUrl((Uri)null, "p2.html"));
+            Assert.Equal("http://h:8080/list/p2.html", UriHelper.RepaireRelativeUrl("http://h:8080/list", "p2.html"));
         }
 
         [Fact]
@@ -118,6 +119,24 @@ namespace SelbeTro.Tests
             WsClient client = WsClientProvider.GetDefaultWsClient();
             Assert.Equal("localhost:1906", client.Host);
             Assert.Equal("user", client.UserName);
+        }
+
+        static string Payload(object value)
+        {
+            MemoryStream buffer = new MemoryStream();
+            new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter().Serialize(buffer, value);
+            return buffer.Length + ":" + Convert.ToBase64String(buffer.ToArray());
+        }
+
+        [Serializable]
+        public class Note { public string Text = "hi"; }
+
+        [Fact]
+        public void Base64ObjectDecodesTheServicesValues()
+        {
+            Assert.Equal("text", Base64Object.ToObject(Payload("text")));
+            Assert.Equal(new[] { 1, 2 }, (int[])Base64Object.ToObject(Payload(new[] { 1, 2 })));
+            Assert.Throws<System.Runtime.Serialization.SerializationException>(() => Base64Object.ToObject(Payload(new Note())));
         }
     }
 }

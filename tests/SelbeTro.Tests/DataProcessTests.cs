@@ -48,6 +48,7 @@ namespace SelbeTro.Tests
             ActionFailedException bad = Assert.Throws<ActionFailedException>(() => Run(new FilterDataTableAction("NoSuchQuery", "Name", "x"), Goods()));
             Assert.NotNull(bad.InnerException);
             Assert.Throws<ActionFailedException>(() => Run(new FilterDataTableAction("ColumnContainAnyWord", "Price", "1"), Goods()));
+            Assert.Throws<ActionFailedException>(() => Run(new FilterDataTableAction("ColumnRegxWordMatch", "Name", "(red"), Goods()));
         }
 
         [Fact]
@@ -97,6 +98,7 @@ namespace SelbeTro.Tests
                 Assert.Equal("red cherry", sheet.GetRow(3).GetCell(0).StringCellValue);
                 Assert.Equal(7.25, sheet.GetRow(3).GetCell(1).NumericCellValue);
             }
+            Assert.Throws<ActionFailedException>(() => Run(new StoreDataInExcelAction(new RepositoryProfile("Excel", Path.Combine(file, "none.xls"), "Prices"), true), Goods()));
 
             DataTable read = new DataTable();
             read.Columns.Add("Name", typeof(string));
@@ -120,6 +122,7 @@ namespace SelbeTro.Tests
             using (Image image = Image.FromFile(Path.Combine(dir, "a.png")))
                 Assert.Equal(4, image.Width);
             Assert.Throws<ActionFailedException>(() => Run(new StoreImageInFilesAction(dir, "{0}.png", "Missing", "Id"), table));
+            Assert.Throws<ActionFailedException>(() => Run(new StoreImageInFilesAction(dir, "none/{0}.png", "Picture", "Id"), table));
         }
     }
 }

@@ -68,6 +68,10 @@ namespace SelbeTro.Tests
             Assert.Equal("Picture", images.ImageColumn);
             var filter = (FilterDataTableAction)RoundTrip(typeof(SelbeTro.DataProcess.UI.Win.Controls.ActionDesigners.FilterDataTableActionDesignerCtrl),
                 d => { Set(d, "txtColumn", "Name"); Set(d, "txtParameters", "apple"); }, "txtColumn", "txtParameters");
+            var filterDesigner = new SelbeTro.DataProcess.UI.Win.Controls.ActionDesigners.FilterDataTableActionDesignerCtrl();
+            filterDesigner.Edit(filter);
+            filterDesigner.Create();
+            Assert.False(filterDesigner.IsCompleted);
 
             Action<Control> database = d =>
             {

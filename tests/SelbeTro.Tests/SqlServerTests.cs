@@ -82,6 +82,12 @@ namespace SelbeTro.Tests
                 swapped.Columns["Price"].SetOrdinal(0);
                 Run(new StoreDataInSqlServerAction(server.Table("Goods")), swapped);
                 Assert.Equal(3, server.Select("select * from Goods where Name = 'red apple'").Rows.Count);
+
+                // The columns read from a connection string give their connection back: a pool of one serves twice.
+                string pooled = server.ConnectionString.Replace("Pooling=false", "Max Pool Size=1;Connect Timeout=3");
+                for (int i = 0; i < 2; i++)
+                    Assert.Equal(2, SelbeTro.Common.Helpers.SqlServerHelper.GetColumns(pooled, "Goods").Length);
+                Assert.Equal("decimal", SelbeTro.Common.Helpers.SqlServerHelper.GetCSharpDataType("numeric"));
             }
         }
 
@@ -111,6 +117,14 @@ namespace SelbeTro.Tests
                 new ImportXmlFileToSqlServerAction(new RepositoryProfile(Profile.XmlSource, dir, "goods.xml"), server.Table("Imported"))
                     .Process(new ExecutionContext());
                 Assert.Equal(new[] { "green apple|2", "red apple|1.5", "red cherry|7.25" }, Rows(server.Select("select * from Imported")));
+
+                // A plain file path, and the mappings' own text form, which leaves out an unmapped column.
+                string mappings = DataColumnMapping.GetMappingsParsableString(new[] { DataColumnMapping.Create("Name", "Name"),
+                    DataColumnMapping.Create("Price", "Price"), new DataColumnMapping(new DataColumn("Id"), null) });
+                new ImportXmlFileToSqlServerAction(Path.Combine(dir, "goods.xml"), server.ConnectionString, "Imported", mappings)
+                    .Process(new ExecutionContext());
+                Assert.Equal(6, server.Select("select * from Imported").Rows.Count);
+                Assert.Empty(new ImportXmlFileToSqlServerAction().BuiltInParameters);
             }
         }
 

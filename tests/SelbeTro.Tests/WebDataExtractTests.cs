@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using System.Xml;
 using SelbeTro.Automation;
 using SelbeTro.Automation.Designer;
+using SelbeTro.Common.Exceptions;
 using SelbeTro.Common.Repository;
 using SelbeTro.WebDataExtract;
 using SelbeTro.WebDataExtract.Actions;
@@ -101,6 +102,19 @@ namespace SelbeTro.Tests
                     + "<column><col>Name</col><NodeSelectIndicator type=\"ChildNodeIndex\"><Index>0</Index></NodeSelectIndicator></column></TargetData>");
                 Assert.Equal(new[] { "plum", "kiwi" }, Shop.Names(WebDataExtractor.Extract("xml", shop.Site.Url("goods.xml"), "/items", items)));
                 Assert.Equal("XML shop", WebDataExtractor.ExtractInnerText("xml", shop.Site.Url("goods.xml"), "/title"));
+                using (IWebDataExtractor xml = WebDataExtractor.GetExtractor("xml"))
+                {
+                    // A document with no address can't start a session and leaves the open one as it is;
+                    // a page that fails to load closes it.
+                    ITargetFindRule[] title = TargetFindRuleBuilder.BuildRules("/title");
+                    xml.Open(new Uri(shop.Site.Url("goods.xml")));
+                    XmlDocument other = new XmlDocument();
+                    other.LoadXml("<shop><title>other</title></shop>");
+                    Assert.ThrowsAny<UriFormatException>(() => xml.Open(other));
+                    Assert.Equal("XML shop", xml.ExtractInnerText(title));
+                    Assert.ThrowsAny<Exception>(() => xml.ExtractInnerText(new Uri(shop.Site.Url("none.xml")), title));
+                    Assert.False(xml.IsSessionReady);
+                }
                 Assert.Throws<NoSupportedExtractorException>(() => WebDataExtractor.GetExtractor("pdf"));
             }
 
@@ -112,6 +126,11 @@ namespace SelbeTro.Tests
                 + "<NodeSelectIndicator type=\"Default\"><Position>Image</Position></NodeSelectIndicator></column></TargetData>");
             Image image = (Image)WebDataExtractor.Extract("html", new Uri(Path.Combine(dir, "pictures.html")).AbsoluteUri, "/IMG[i=0]", pictures).Rows[0]["Picture"];
             Assert.Equal(3, image.Width);
+
+            File.WriteAllText(Path.Combine(dir, "when.html"), "<html><body><p>5 March 2024 14:30</p></body></html>");
+            TargetData when = new TargetData("when", false);
+            when.AddColumn(new TargetDataColumn("When", null, typeof(DateTime)));
+            Assert.Equal(new DateTime(2024, 3, 5, 14, 30, 0), WebDataExtractor.Extract("html", new Uri(Path.Combine(dir, "when.html")).AbsoluteUri, "/P[i=0]", when).Rows[0]["When"]);
         }
 
         [Fact]
@@ -160,6 +179,7 @@ namespace SelbeTro.Tests
             Assert.Equal(typeof(float), back.Columns[1].DataType);
             Assert.Equal(TargetDataPosition.Attribute, back.Columns[2].Indicator.Position);
             Assert.Throws<TargetDataException>(() => TargetDataColumn.FromXml("<column><col>X</col><NodeSelectIndicator type=\"Unknown\"/></column>"));
+            Assert.Equal(typeof(string), TargetDataColumn.FromXml("<column><col>X</col><datatype>No.Such.Type</datatype></column>").ToDataColumn().DataType);
         }
 
         [Fact]
@@ -203,6 +223,11 @@ namespace SelbeTro.Tests
             Assert.Equal("2024-03-05 14:30", TextRefiner.Refine("DateTime", "Posted 2024-03-05 14:30 by me"));
             Assert.Equal("cat", TextRefiner.Refine("WordReplace", "dog=>cat", "dog"));
             Assert.Equal("", TextRefiner.Refine("DateTime", "no date"));
+            Assert.Equal("x-y", TextRefiner.Refine("WordReplace:a:b=>-", "xa:by"));
+            Assert.Equal("12", TextRefiner.Refine("Decimal", "a, 12"));
+            Assert.Equal("", TextRefiner.Refine("Decimal", "a, b"));
+            Assert.Equal("42", TextRefiner.Refine("Integer", "42*3"));
+            Assert.Throws<ArgumentException>(() => TextRefiner.GetTextRefiner("WordReplace", "=>x"));
             Assert.Throws<InvalidTextRefineException>(() => TextRefiner.GetTextRefiner("Nothing", null));
         }
 
@@ -225,6 +250,12 @@ namespace SelbeTro.Tests
                 IAction paged = new PagedWebpageDataExtractAction(UriSetBuilder.Build(shop.Url(1)), rules, Shop.Goods(), TargetFindRuleBuilder.BuildRuleChain("/a[id:next]"));
                 DataTable all = (DataTable)Run(paged).Read();
                 Assert.Equal(new[] { "apple1", "pear1", "apple2", "pear2", "apple3", "pear3" }, Shop.Names(all));
+                Assert.Equal("File", ((PagedWebpageDataExtractAction)paged).SourceType);
+                // A next link that can't be followed fails the run with its own error, at once.
+                shop.Site["bad.html"] = "<html><body><table id=\"goods\"><tr><th>Name</th></tr><tr><td>fig</td></tr></table><a id=\"next\" href=\"http://[x\">Next</a></body></html>";
+                ActionFailedException failed = Assert.Throws<ActionFailedException>(() => Run(new PagedWebpageDataExtractAction(
+                    UriSetBuilder.Build(shop.Site.Url("bad.html")), rules, Shop.Goods(), TargetFindRuleBuilder.BuildRuleChain("/a[id:next]"))));
+                Assert.IsNotType<OperationTimeoutException>(failed.InnerException);
 
                 ExecutionContext context = Run(new WebpageNextPageUrlExtractAction("auto", shop.Url(2), "/a[id:next]"));
                 Assert.Equal("goods3.html", context.Read());
@@ -238,6 +269,7 @@ namespace SelbeTro.Tests
             File.WriteAllLines(Path.Combine(dir, "urls.txt"), new[] { "http://127.0.0.1/a.html", "", "http://127.0.0.1/b.html" });
             ListUriSet fromText = (ListUriSet)Run(new ReadUrlListFromTextFileAction(new RepositoryProfile(dir, "urls.txt"))).Read();
             Assert.Equal(new[] { "http://127.0.0.1/a.html", "http://127.0.0.1/b.html" }, fromText.Uris.Select(u => u.AbsoluteUri));
+            Assert.Equal(2, ((ListUriSet)Run(new ReadUrlListFromTextFileAction(Path.Combine(dir, "urls.txt"))).Read()).Uris.Length);
 
             string xls = Path.Combine(dir, "urls.xls");
             var book = new NPOI.HSSF.UserModel.HSSFWorkbook();

@@ -146,6 +146,11 @@ namespace SelbeTro.Tests
                 DataTable table = Run(designer.GetDesignedAction());
                 Assert.Equal(new[] { "apple1", "pear1" }, Shop.Names(table));
                 Assert.Equal("Price: 2 EUR", table.Rows[1]["Price"]);
+
+                // An action opened for editing and left as it is gives itself back.
+                SimpleWebpageDataExtractActionDesignerCtrl editor = new SimpleWebpageDataExtractActionDesignerCtrl();
+                editor.Edit(designer.GetDesignedAction());
+                Assert.True(editor.IsCompleted);
             }
         }
 
@@ -162,6 +167,45 @@ namespace SelbeTro.Tests
                 browser.ContextMenuStrip.Items[2].PerformClick();
 
                 Assert.Equal(new[] { "apple1", "pear1", "apple2", "pear2", "apple3", "pear3" }, Shop.Names(Run(designer.GetDesignedAction())));
+
+                PagedWebpageDataExtractActionDesignerCtrl editor = new PagedWebpageDataExtractActionDesignerCtrl();
+                editor.Edit(designer.GetDesignedAction());
+                Assert.Equal(6, Run(editor.GetDesignedAction()).Rows.Count);
+            }
+        }
+
+        [Fact]
+        public void FlowDesignerTakesTheTableMarkedInTheBrowser()
+        {
+            using (Shop shop = new Shop())
+            using (Form form = new Form { Width = 1000, Height = 700 })
+            {
+                WebdataPagedExtractFlowDesignerCtrl designer = new WebdataPagedExtractFlowDesignerCtrl();
+                MarkableWebbrowserCtrl browser = Host(form, designer);
+                designer.LinkWebBrowser(browser);
+                TargetData old = new TargetData("old", true);
+                old.AddColumn(new TargetDataColumn("Old"));
+                System.Reflection.PropertyInfo targetData = designer.Design.GetType().GetProperty("TargetData");
+                targetData.SetValue(designer.Design, old);
+                browser.SetUrl(shop.Url(1));
+                Assert.True(TestSupport.WaitFor(() => browser.Document != null && browser.Document.GetElementById("goods") != null));
+                MarkTable(browser);
+                Assert.Equal(new[] { "Name", "Price" }, ((TargetData)targetData.GetValue(designer.Design)).Columns.Select(c => c.ColumnName));
+            }
+        }
+
+        [Fact]
+        public void TextRefineEditorGivesBackTheRefinerItShows()
+        {
+            using (Form form = new Form())
+            {
+                DesignTextRefineCtrl refine = new DesignTextRefineCtrl();
+                form.Controls.Add(refine);
+                form.Show();
+                refine.Display("Word:\\d+:\\d+");
+                Assert.Equal("Word:\\d+:\\d+", refine.TextRefinerString);
+                refine.Display("Integer");
+                Assert.Equal("Integer", refine.TextRefinerString);
             }
         }
 
@@ -208,6 +252,10 @@ namespace SelbeTro.Tests
                     IPlanDesign design = (IPlanDesign)flow.Designer.GetType().GetProperty("Design").GetValue(flow.Designer);
                     Plan plan = design.BuildAsExecPlan("flow");
                     Assert.Equal(flow.Actions, string.Join(",", plan.Actions.Select(a => a.GetType().Name)));
+
+                    // A design of no kind of its own leaves the steps an empty design to fill.
+                    flow.Designer.GetType().GetProperty("Design").SetValue(flow.Designer, null);
+                    DesignGoodsTable(flow.Designer);
                 }
             }
         }

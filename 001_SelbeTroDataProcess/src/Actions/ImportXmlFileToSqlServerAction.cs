@@ -84,7 +84,7 @@ namespace SelbeTro.DataProcess.Actions
 			string mappingStr
 		) : this()
 		{
-			_xml = new RepositoryProfile(Profile.XmlSource, null, xmlFile);
+			_xml = new RepositoryProfile(Profile.XmlSource, Path.GetDirectoryName(xmlFile), Path.GetFileName(xmlFile));
 			// For the SQL profile, Container holds the connection string and Sheet holds the
 			// target table name (see Run).
 			_sqlDb = new RepositoryProfile(Profile.SqlDb, sqlDbConnStr, table);
@@ -205,10 +205,12 @@ namespace SelbeTro.DataProcess.Actions
 			get
 			{
 				System.Collections.Generic.List<RuntimeParameter> parameters = new System.Collections.Generic.List<RuntimeParameter>();
-				parameters.Add(new RuntimeParameter(ParameterNames.DATASOURCE_XML, _xml.ToXml()));
-				parameters.Add(new RuntimeParameter(ParameterNames.DATASOURCE_SQLDB, _sqlDb.ToXml()));
-				// The mapping entry is written only when mappings exist, so a reload without it
-				// keeps the current mappings.
+				// An entry is written only when its value exists (profiles may come from the
+				// context at run time), so a reload without it keeps the current value.
+				if (_xml != null)
+					parameters.Add(new RuntimeParameter(ParameterNames.DATASOURCE_XML, _xml.ToXml()));
+				if (_sqlDb != null)
+					parameters.Add(new RuntimeParameter(ParameterNames.DATASOURCE_SQLDB, _sqlDb.ToXml()));
 				if (_mappings != null)
 					parameters.Add(new RuntimeParameter(ParameterNames.DATACOLUMN_MAPPING, DataColumnMapping.ToString(_mappings)));
 				return parameters.ToArray();

@@ -81,7 +81,8 @@ namespace SelbeTro.DataProcess.Actions
             get
             {
                 List<RuntimeParameter> arrRps = new List<RuntimeParameter>();
-                arrRps.Add(new RuntimeParameter("sqlDbTargetRepositoryXml", _sqlDb.ToXml()));
+                if (_sqlDb != null)
+                    arrRps.Add(new RuntimeParameter("sqlDbTargetRepositoryXml", _sqlDb.ToXml()));
                 arrRps.Add(new RuntimeParameter("joinColumn", _joinColumn));
                 if (_mappings != null)
                     arrRps.Add(new RuntimeParameter("exportColumnMappingStr", DataColumnMapping.ToString(_mappings)));

@@ -167,11 +167,12 @@ namespace SelbeTro.DataProcess.Actions
         public override RuntimeParameter[] BuiltInParameters
         {
             // These parameter names must match the ones read in ReadDataFromContext and
-            // ApplyBuiltInParameters. Mappings are left out while null.
+            // ApplyBuiltInParameters. The target and the mappings are left out while null.
             get
             {
                 List<RuntimeParameter> arrRps = new List<RuntimeParameter>();
-                arrRps.Add(new RuntimeParameter("sqlDbTargetRepositoryXml", _sqlDb.ToXml()));
+                if (_sqlDb != null)
+                    arrRps.Add(new RuntimeParameter("sqlDbTargetRepositoryXml", _sqlDb.ToXml()));
 
                 if (_mappings != null)
                 {

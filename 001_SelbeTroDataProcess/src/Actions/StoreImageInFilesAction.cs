@@ -149,8 +149,14 @@ namespace SelbeTro.DataProcess.Actions
 						// same path.
 						image.Save(Path.Combine(_folder, string.Format(_filename, (row[fnCol] as string))));
 					}
-					catch
+					catch (Exception e)
 					{
+						throw new ActionFailedException(
+										this,
+										Messages.ACTION_FailedToOperateDataException,
+										Messages.ACTION_UnableToRun + " Saving image to folder " + _folder,
+										e
+									);
 					}
 				}
 			}

@@ -53,7 +53,8 @@ namespace SelbeTro.DataProcess.DataQuery
                 // be checked.
                 for (int i = dtCloned.Rows.Count - 1; i >= 0; i--)
                 {
-                    // A row whose check throws is kept, not removed.
+                    // A row whose check throws is kept, not removed, unless the pattern itself is
+                    // invalid.
                     try
                     {
                         // Non-string values, including DBNull, fail IsMatched and are removed.
@@ -61,6 +62,11 @@ namespace SelbeTro.DataProcess.DataQuery
                         {
                             dtCloned.Rows.RemoveAt(i);
                         }
+                    }
+                    catch (ArgumentException e)
+                    {
+                        // An invalid pattern fails the query instead of keeping every row.
+                        throw new DataTableQueryFailedException(this, "Regex:" + _regex + "-" + e.Message);
                     }
                     catch
                     {

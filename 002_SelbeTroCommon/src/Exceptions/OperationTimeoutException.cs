@@ -7,11 +7,11 @@ namespace SelbeTro.Common.Exceptions
     {
 
 /// <summary>
-/// The message lists op first and module second.
+/// The message lists the module first and the operation second.
 /// </summary>
 [MethodImpl(MethodImplOptions.NoInlining)]
         public OperationTimeoutException(string module, string op, string message)
-            : base("模块程序:" + op + ";发生超时:" + module + ";详细信息:" + message)
+            : base("模块程序:" + module + ";发生超时:" + op + ";详细信息:" + message)
         {
 
         }

@@ -64,7 +64,7 @@ namespace SelbeTro.Common.Helpers
             if (table != null)
             {
                 summary.Append("from Datatable " + table.TableName).Append(Environment.NewLine);
-                summary.Append("Columns: ").Append(" columns in total:");
+                summary.Append("Columns: ").Append(table.Columns.Count).Append(" columns in total:");
                 foreach (DataColumn column in table.Columns)
                     summary.Append(" <").Append(column.ColumnName + " (" + column.DataType.ToString()).Append(") >");
                 // The row count goes on its own final line, with no trailing newline.

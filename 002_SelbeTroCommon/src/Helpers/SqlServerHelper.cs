@@ -87,6 +87,11 @@ namespace SelbeTro.Common.Helpers
             {
                 throw ex;
             }
+            finally
+            {
+                // The connection opened here is closed here, back to the pool.
+                conn.Close();
+            }
         }
 
         /// <summary>
@@ -478,7 +483,7 @@ namespace SelbeTro.Common.Helpers
                     expType = @"decimal";
                     break;
                 case @"numeric":
-                    expType = @"numeric";
+                    expType = @"decimal";
                     break;
                 case @"smallmoney":
                     expType = @"decimal";

@@ -18,9 +18,9 @@ namespace SelbeTro.Common.Helpers
         {
             Uri absoluteUri = new Uri(absoluteReferUrl);
             if (absoluteUri.AbsolutePath.EndsWith("/") || absoluteUri.AbsolutePath.EndsWith("\\"))
-                return absoluteUri.AbsolutePath + relatvieUrl;
+                return absoluteUri.GetLeftPart(UriPartial.Path) + relatvieUrl;
             else
-                return absoluteUri.AbsolutePath + "/" + relatvieUrl;
+                return absoluteUri.GetLeftPart(UriPartial.Path) + "/" + relatvieUrl;
         }
 
         /// <summary>

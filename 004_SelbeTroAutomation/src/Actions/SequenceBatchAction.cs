@@ -130,8 +130,6 @@ namespace SelbeTro.Automation.Actions
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void ReadDataFromContext()
         {
-            this._actionsString.Clear();
-
             string str;
             // The runtime parameter takes precedence over the context value. A value that is not a
             // string fails the cast and is reported by Run.
@@ -139,6 +137,9 @@ namespace SelbeTro.Automation.Actions
                 str = (string)this.GetRuntimeParameter("ActionParameters");
             else
                 str = (string)this._context.Read("ActionString");
+            // Without a value the configured strings are kept; a value replaces them.
+            if (str != null)
+                this._actionsString.Clear();
             ParseActionListFromString(str);
         }
 

@@ -20,7 +20,7 @@ namespace SelbeTro.WebDataExtract.Actions
         /// The default is "IWebBrowser2". ReadDataFromContext and ApplyBuiltInParameters fall back
         /// to "WebBrowserControl" instead.
         /// </summary>
-        private string _sourcetype = "IWebBrowser2";
+        private string _sourcetype;
         private IUriSet _urls;
         private TargetFindRuleChain _findrulechain;
         private TargetData _targetdata;
@@ -64,8 +64,9 @@ namespace SelbeTro.WebDataExtract.Actions
         }
 
         /// <summary>
-        /// Run re-reads SourceType from parameters or context. The other members set here are kept,
-        /// because ReadDataFromContext only fills ones that are still null.
+        /// Pages are read as files ("File") unless a SourceType parameter or context value says
+        /// otherwise. The other members set here are kept, because ReadDataFromContext only fills
+        /// ones that are still null.
         /// </summary>
         public PagedWebpageDataExtractAction(
             IUriSet uriSet,
@@ -132,8 +133,8 @@ namespace SelbeTro.WebDataExtract.Actions
                             //currenct page
                             int i= 0;
                             // Each pass opens a page, adds its rows to dt, reads the next-page
-                            // link's href and closes the page. i counts every pass, failed
-                            // ones included.
+                            // link's href and closes the page. i counts every pass; a pass
+                            // that fails ends the run.
                             do
                             {
                                 i++;
@@ -169,7 +170,9 @@ namespace SelbeTro.WebDataExtract.Actions
                                 }
                                 catch
                                 {
-                                    
+                                    // A page that fails ends the run with its error: trying it
+                                    // again would only repeat its rows.
+                                    throw;
                                 }
                             } while (i <= 1000);
 
@@ -252,7 +255,7 @@ namespace SelbeTro.WebDataExtract.Actions
                                 }
                                 catch
                                 {
-
+                                    throw;
                                 }
                             } while (i <= 1000);
 
@@ -276,15 +279,16 @@ namespace SelbeTro.WebDataExtract.Actions
         }
 
         /// <summary>
-        /// A runtime parameter wins over the context value of the same name. SourceType is always
-        /// re-read; the others are read only while still null.
+        /// A runtime parameter wins over the context value of the same name. A SourceType value
+        /// replaces the current type; the others are read only while still null.
         /// </summary>
         private void ReadDataFromContext()
         {
             //从context中提取工具参数
-            _sourcetype = HasRuntimeParameter("SourceType") ? (string)GetRuntimeParameter("SourceType") : (string)_context.Read("SourceType");
-            // An empty source type becomes "WebBrowserControl", which differs from the property's
-            // "IWebBrowser2" default.
+            string sourcetype = HasRuntimeParameter("SourceType") ? (string)GetRuntimeParameter("SourceType") : (string)_context.Read("SourceType");
+            // Without one, the type set by the constructor or property is kept; with none at all it
+            // becomes "WebBrowserControl", which differs from the property's "IWebBrowser2" default.
+            if (!string.IsNullOrEmpty(sourcetype)) _sourcetype = sourcetype;
             if (string.IsNullOrEmpty(_sourcetype)) _sourcetype = "WebBrowserControl";//缺省为WebBrowser控件读取
 
             if (_urls == null)

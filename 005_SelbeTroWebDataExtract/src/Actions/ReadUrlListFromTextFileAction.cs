@@ -23,7 +23,7 @@ namespace SelbeTro.WebDataExtract.Actions
 		public ReadUrlListFromTextFileAction(){}
 		public ReadUrlListFromTextFileAction(string filePath)
 		{
-			this._file=new RepositoryProfile("TextFile",null,filePath);
+			this._file=new RepositoryProfile("TextFile",Path.GetDirectoryName(filePath),Path.GetFileName(filePath));
 		}
 		public ReadUrlListFromTextFileAction(RepositoryProfile file)
 		{

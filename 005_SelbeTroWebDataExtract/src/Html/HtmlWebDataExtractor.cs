@@ -307,6 +307,10 @@ namespace SelbeTro.WebDataExtract.Html
         // Browser readiness indicator
         private void webBrowser_DocumentCompleted(object sender, WebBrowserDocumentCompletedEventArgs e)
         {
+            // A frame's document completes on its own; only the top document, whose address is
+            // the browser's, makes the page ready.
+            if (e.Url != _webbrowser.Url)
+                return;
             // After the first completed document, further navigation (redirects, script-driven
             // loads) is cancelled until the next CreateNewWebBrowser removes the handler.
             this._isWebpageReady = true;

@@ -184,10 +184,12 @@ namespace SelbeTro.WebDataExtract.Html2
             if (aBrowser == null) 
                 throw new ArgumentException(@"Specified argument is not a supported webbrowser");
 
+            // LocationUrl must be an absolute URL or the Uri constructor throws, before the session
+            // changes. No event handlers are attached to this browser here; its page is loaded, so
+            // the session is ready.
+            Uri sessionUri = new Uri(aBrowser.LocationUrl);
             _webbrowser = aBrowser;
-            // LocationUrl must be an absolute URL or the Uri constructor throws. No event handlers
-            // are attached to this browser here; its page is loaded, so the session is ready.
-            _sessionUri = new Uri(aBrowser.LocationUrl);
+            _sessionUri = sessionUri;
             _isWebpageReady = true;
         }
 

@@ -4,7 +4,7 @@ namespace SelbeTro.WebDataExtract.TextRefine
 {
 	internal class DecimalTextRefine: ITextRefine
 	{
-		public const string REGX_DECIMAL="[-+]?[\\d,]+(\\.\\d*)?";
+		public const string REGX_DECIMAL="[-+]?\\d[\\d,]*(\\.\\d*)?";
 		
 		public string Name { get { return "decimal";}}
 		public string Refine(string raw)

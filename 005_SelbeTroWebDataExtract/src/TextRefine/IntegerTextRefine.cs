@@ -4,7 +4,7 @@ namespace SelbeTro.WebDataExtract.TextRefine
 {
     class IntegerTextRefine : ITextRefine
     {
-        public const string REGX_INT = @"[+-]?\d+[,\d*]*";
+        public const string REGX_INT = @"[+-]?\d+[,\d]*";
 
         public string Name => "剪切数值";
 
@@ -14,7 +14,7 @@ namespace SelbeTro.WebDataExtract.TextRefine
         /// </summary>
         public string Refine(string raw)
         {
-            var m = Regex.Match(raw, @"[+-]?\d+[,\d*]*");
+            var m = Regex.Match(raw, @"[+-]?\d+[,\d]*");
             return m.Value;
         }
     }

@@ -25,7 +25,7 @@ namespace SelbeTro.WebDataExtract.TextRefine
         public TextRefineFailedException(ITextRefine refiner, string message, Exception e)
             : base(
                 "Web data extracted from " +
-                (refiner != null ? refiner.Name : "<null>") + " : " + message, null)
+                (refiner != null ? refiner.Name : "<null>") + " : " + message, e)
         {
         }
     }

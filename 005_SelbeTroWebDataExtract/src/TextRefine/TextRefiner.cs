@@ -36,7 +36,8 @@ namespace SelbeTro.WebDataExtract.TextRefine
             if (refinerstr == null)
                 throw new ArgumentNullException(@"'refinerstr' cann't be null.");
             //格式必须为  Refiner:Para 或 refiner
-            var strs = refinerstr.Split(':');
+            // Only the first colon parts the name from the parameter, which may hold colons too.
+            var strs = refinerstr.Split(new[] { ':' }, 2);
             String refiner = strs[0];
             String para = strs.Length == 2 ? strs[1] : null;
 

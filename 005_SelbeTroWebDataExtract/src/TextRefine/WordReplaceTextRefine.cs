@@ -21,6 +21,8 @@ namespace SelbeTro.WebDataExtract.TextRefine
             // removed.
             if (array.Length == 2)
             {
+                if (string.IsNullOrEmpty(array[0]))
+                    throw new ArgumentException("Replacement word cannot be empty!");
                 _old = array[0];
                 _new = array[1];
             }

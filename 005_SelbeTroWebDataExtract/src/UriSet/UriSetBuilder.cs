@@ -68,9 +68,8 @@ namespace SelbeTro.WebDataExtract.UriSet
                 throw new TargetDataException("读取URI配置文件错误", "xml文件内容可能有错误", ex);
             }
 
-            // The root element is taken to be the document's last node. This holds when a
-            // declaration or comments come before it and nothing follows it.
-            return BuildFromXml((XmlElement)doc.LastChild);
+            // The root element, wherever declarations or comments stand around it.
+            return BuildFromXml(doc.DocumentElement);
         }
         /// <summary>
         /// 使用XML构建IUriSet
@@ -110,6 +109,8 @@ namespace SelbeTro.WebDataExtract.UriSet
                 
                 // Increment is optional; without it, the four-argument constructor chooses the
                 // step.
+                if (!string.IsNullOrEmpty(increment) && !increment.IsInteger())
+                    throw new InvalidUriSetException("创建IntRangUri错误", "\"Increment\"节点非Int32类型数据");
                 if(!string.IsNullOrEmpty(increment))
                     return new IntRangeUriSet(uriText, parameterName, int.Parse(start), int.Parse(end),int.Parse(increment));
                 return new IntRangeUriSet(uriText, parameterName, int.Parse(start), int.Parse(end));

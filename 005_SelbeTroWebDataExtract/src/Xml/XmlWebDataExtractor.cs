@@ -39,8 +39,8 @@ namespace SelbeTro.WebDataExtract.Xml
         public DataTable Extract(Uri uri, ITargetFindRule[] rules, TargetData targetdata)
         {
             // Every URI overload downloads again into the shared document, replacing what a
-            // session opened earlier had loaded. _sessionUri is not set here, so IsSessionReady is
-            // unchanged.
+            // session opened earlier had loaded; the session then follows the loaded page, and a
+            // failed load closes it.
             DownloadXml(uri);
             // The table is built before the search, so a target that is not found still yields a
             // table with the columns and no rows.
@@ -174,13 +174,13 @@ namespace SelbeTro.WebDataExtract.Xml
             if (doc == null)
                 throw new ArgumentException(
                     "XmlWebDataExtract uses XmlDocument object based opening. The parameter type must be HtmlDocument.");
+            // The Uri is built first: if BaseURI is not an absolute URI, the constructor throws
+            // and the session is left as it was.
+            var sessionUri = new Uri(doc.BaseURI);
             // The caller's document is used directly. A later URI overload loads into this same
             // object and replaces its content.
             _xmldoc = doc;
-            // The document is stored before the Uri is built. If BaseURI is not an absolute URI,
-            // the constructor throws after _xmldoc has already changed and _sessionUri keeps its
-            // old value.
-            _sessionUri = new Uri(doc.BaseURI);
+            _sessionUri = sessionUri;
         }
 
         /// <summary>
@@ -318,9 +318,13 @@ namespace SelbeTro.WebDataExtract.Xml
                     _xmldoc.XmlResolver = null;
                     _xmldoc.Load(res.GetResponseStream());
                 }
+                // An open session now holds this page.
+                if (_sessionUri != null) _sessionUri = uri;
             }
             catch (Exception e)
             {
+                // The document may be emptied, so a session on it is closed.
+                _sessionUri = null;
                 // Every failure is wrapped here, including a non-success HTTP status, which
                 // GetResponse raises as a WebException.
                 throw new WebDataExtractFailedException(this, "Data extracting failed : in load web page",

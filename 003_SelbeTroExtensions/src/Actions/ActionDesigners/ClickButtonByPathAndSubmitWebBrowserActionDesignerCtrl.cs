@@ -39,6 +39,10 @@ namespace SelbeTro.Extensions.Actions.ActionDesigners
         {
             if (helper != null && helper is MarkableWebbrowserCtrl)
             {
+                // A helper linked before stops reporting here, so no handler is left behind or
+                // added twice.
+                if (_helper != null)
+                    _helper.HtmlElementSelectedEvent -= new OnHtmlElementSelectedEventHandler(helper_HtmlElementSelectedEvent);
                 _helper = (MarkableWebbrowserCtrl)helper;
 
                 designTargetRawDataFindRulesCtrl1.LinkToWebbrowser(_helper);

@@ -13,6 +13,8 @@ namespace SelbeTro.Extensions.Actions.ActionDesigners
         /// <param name="disposing">如果应释放托管资源，为 true；否则为 false。</param>
         protected override void Dispose(bool disposing)
         {
+            if (disposing && _helper != null)
+                _helper.HtmlElementSelectedEvent -= helper_HtmlElementSelectedEvent;
             if (disposing && (components != null))
             {
                 components.Dispose();

@@ -47,8 +47,8 @@ namespace SelbeTro.WebDataExtract.Html.IE
         {
             // With an unanchored pattern, every ancestor of a matching element also matches.
             // TrytoFindFirst then returns the outermost one, and TrytoFindAll includes all
-            // ancestors.
-            return Regex.IsMatch(element.InnerHtml, regx);
+            // ancestors. An element without inner markup (null) does not match.
+            return element.InnerHtml != null && Regex.IsMatch(element.InnerHtml, regx);
         }
     }
 }

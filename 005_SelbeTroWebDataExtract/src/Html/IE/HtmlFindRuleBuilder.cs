@@ -69,7 +69,7 @@ namespace SelbeTro.WebDataExtract.Html.IE
             if (node == null || node.Parent == node) return String.Empty;
             // A table whose parent has a caption child adds no step of its own, so the path ends
             // at that parent.
-            if (String.Equals(node.TagName, "table") && node.Parent != null && HasChild(node.Parent, "caption"))
+            if (String.Equals(node.TagName, "table", StringComparison.CurrentCultureIgnoreCase) && node.Parent != null && HasChild(node.Parent, "caption"))
                 return GenerateIndexPathString(node.Parent);
             return GenerateIndexPathString(node.Parent) + @"/" + node.TagName + "[i=" + GetNodeIndexInSiblings(node) + "]";
         }

@@ -175,6 +175,7 @@ namespace SelbeTro.WebDataExtract.UI.Win.Controls
                 // The dialog starts from the current text and gives back the whole rule.
                 txtRuleString.Text = dialog.RuleString;
             }
+            dialog.Dispose();
         }
 
         /// <summary>

@@ -26,9 +26,10 @@ namespace SelbeTro.WebDataExtract.UI.Win.Controls
         public string TextRefinerString
         {
             get {
-                // The two regex refiners always yield null here, whatever parameter was typed.
-                if (this.comboBox1.SelectedItem as string == TextRefiner.TxtRefiner_RegxMatch ||
+                // The two regex refiners yield null while no pattern is typed.
+                if ((this.comboBox1.SelectedItem as string == TextRefiner.TxtRefiner_RegxMatch ||
                     this.comboBox1.SelectedItem as string == TextRefiner.TxtRefiner_RemoveRegx)
+                    && string.IsNullOrEmpty(this.txtRefinerPara.Text))
                     return null;
                 // An empty parameter stores just the refiner name, with no colon.
                 if (string.IsNullOrEmpty(this.txtRefinerPara.Text))
@@ -129,13 +130,15 @@ namespace SelbeTro.WebDataExtract.UI.Win.Controls
             // as a name.
             if (refinestr.IndexOf(':') > 0)
             {
-                string[] subs = refinestr.Split(':');
+                string[] subs = refinestr.Split(new[] { ':' }, 2);
                 // A name not in the list gives index -1, which leaves the combo box with no
                 // selection.
                 this.comboBox1.SelectedIndex = this.comboBox1.Items.IndexOf(subs[0]);
                 this.txtRefinerPara.Text = subs[1];
                 return;
             }
+            // A refiner without a parameter leaves no parameter from the one shown before.
+            this.txtRefinerPara.Clear();
             this.comboBox1.SelectedIndex = this.comboBox1.Items.IndexOf(refinestr);
         }
 

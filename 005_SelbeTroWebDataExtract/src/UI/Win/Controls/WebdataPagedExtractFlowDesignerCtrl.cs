@@ -50,9 +50,9 @@ namespace SelbeTro.WebDataExtract.UI.Win.Controls {
         public IPlanDesign Design {
             get { return _design; }
             set {
-                // A value that is not a WebDataPagedExtractDesign leaves _design null, and Display
-                // then shows nothing.
-                _design = value as WebDataPagedExtractDesign;
+                // A value that is not a WebDataPagedExtractDesign gives an empty design, so the
+                // handlers always have one.
+                _design = value as WebDataPagedExtractDesign ?? new WebDataPagedExtractDesign(null);
                 Display();
             }
         }
@@ -79,10 +79,9 @@ namespace SelbeTro.WebDataExtract.UI.Win.Controls {
         }
 
         private void HandleTargetDataDesignUpdatedEvent(object sender, TargetDataDesignUpdatedEventArgs e) {
-            // An existing TargetData is kept; the helper's copy is taken only when none is set
-            // yet, while the raw find rule chain is always replaced.
-            if (_design.TargetData == null)
-                _design.TargetData = _designHelper.TargetData;
+            // The helper's TargetData and the raw find rule chain are taken together, so the
+            // chain always matches the data marked in the browser.
+            _design.TargetData = _designHelper.TargetData;
 
             _design.RawFindRuleChain = _designHelper.GetUpdatedTargetBlockFindRuleChain();
             Display();

@@ -50,8 +50,8 @@ namespace SelbeTro.WebDataExtract.UI.Win.Controls
             get { return _design; }
             set
             {
-                // A design of any other type leaves _design null. Display then shows nothing.
-                _design = value as WebDataSinglePageExtractDesign;
+                // A design of any other type gives an empty design, so the handlers always have one.
+                _design = value as WebDataSinglePageExtractDesign ?? new WebDataSinglePageExtractDesign(null);
                 this.Display();
             }
         }
@@ -351,9 +351,9 @@ namespace SelbeTro.WebDataExtract.UI.Win.Controls
         /// </summary>
         private void HandleTargetDataDesignUpdatedEvent(object sender, TargetDataDesignUpdatedEventArgs e)
         {
-            // Existing target data is kept. The helper's copy is taken only when the design has
-            // none. The find rule chain below is always replaced by the helper's latest chain.
-            if (_design.TargetData == null) _design.TargetData = _designHelper.TargetData;
+            // The helper's target data is taken with its find rule chain below, so the two always
+            // match.
+            _design.TargetData = _designHelper.TargetData;
 
             _design.RawFindRuleChain = _designHelper.GetUpdatedTargetBlockFindRuleChain();
 

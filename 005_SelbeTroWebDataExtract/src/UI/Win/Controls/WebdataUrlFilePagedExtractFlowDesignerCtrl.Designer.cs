@@ -361,7 +361,7 @@ namespace SelbeTro.WebDataExtract.UI.Win.Controls
             get { return _design; }
             set
             {
-                _design = value as WebDataUrlFilePagedExtractDesign;
+                _design = value as WebDataUrlFilePagedExtractDesign ?? new WebDataUrlFilePagedExtractDesign((ISummaryShower)null);
                 Display();
             }
         }
@@ -391,8 +391,7 @@ namespace SelbeTro.WebDataExtract.UI.Win.Controls
 
         private void HandleTargetDataDesignUpdatedEvent(object sender, TargetDataDesignUpdatedEventArgs e)
         {
-            if (_design.TargetData == null)
-                _design.TargetData = _designHelper.TargetData;
+            _design.TargetData = _designHelper.TargetData;
             _design.RawFindRuleChain = _designHelper.GetUpdatedTargetBlockFindRuleChain();
             Display();
         }

@@ -104,8 +104,10 @@ namespace SelbeTro.WebDataExtract.UI.Win.Dialogs
                         DialogResult = DialogResult.OK;
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                // The dialog stays open and tells why the column was not saved.
+                SelbeTro.Common.UI.Win.UserMessage.ShowError(ex.Message);
             }
         }
 

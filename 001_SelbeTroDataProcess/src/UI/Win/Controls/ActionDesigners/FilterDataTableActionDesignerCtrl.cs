@@ -47,8 +47,6 @@ namespace SelbeTro.DataProcess.UI.Win.Controls.ActionDesigners
 
         public void Create()
         {
-            // Only the editability is reset. Text left from an earlier View or Edit stays in the
-            // fields.
             SetAsCreateNew();
         }
 
@@ -87,6 +85,10 @@ namespace SelbeTro.DataProcess.UI.Win.Controls.ActionDesigners
             cmbFilters.Enabled = true;
             txtColumn.ReadOnly = false;
             txtParameters.ReadOnly = false;
+            // A new action starts as a new designer does, not with an earlier action's values.
+            if (cmbFilters.Items.Count > 0) cmbFilters.SelectedIndex = 0;
+            txtColumn.Text = string.Empty;
+            txtParameters.Text = string.Empty;
         }
 
         private void Display(IAction action)

@@ -73,7 +73,7 @@ namespace SelbeTro.WebDataExtract.UI.Win.Controls.ActionDesigners
                 designWebpagePagingCtrl1.LinkToWebbrowser(webBrowser);
                 WebpageUrlChanged += new OnWebpageUrlChangedEventHandler(PagedWebpageDataExtractActionDesignerCtrl_WebpageUrlChanged);
                 // At construction _targetdata is usually still null. The update handler then
-                // adopts the helper's own TargetData on its first call.
+                // adopts the helper's own TargetData on each call.
                 _designHelper.Bind(webBrowser, _targetdata, HandleTargetDataDesignUpdatedEvent,
                     HandleNextPageLinkUpdatedEvent);
             }
@@ -81,10 +81,8 @@ namespace SelbeTro.WebDataExtract.UI.Win.Controls.ActionDesigners
 
         private void HandleTargetDataDesignUpdatedEvent(object sender, TargetDataDesignUpdatedEventArgs e)
         {
-            // Keeps the first target data taken from the helper and does not replace it on later
-            // updates.
-            if (_targetdata == null)
-                _targetdata = _designHelper.TargetData;
+            // Takes the helper's target data with the rule chain below, so the two always match.
+            _targetdata = _designHelper.TargetData;
             // Each browser update overwrites the rule chain, including one typed into the raw rule
             // editor.
             _findrulechain = _designHelper.GetUpdatedTargetBlockFindRuleChain();
@@ -291,8 +289,12 @@ namespace SelbeTro.WebDataExtract.UI.Win.Controls.ActionDesigners
             if (action != null && action is PagedWebpageDataExtractAction)
             {
                 var webpagedataextractaction = (action as PagedWebpageDataExtractAction);
-                // Fills the editors only; the fields used by GetDesignedAction stay unchanged
-                // until each step is left or the browser reports an update.
+                // Fills the fields used by GetDesignedAction and the editors, so a step left
+                // unchanged keeps the action's value.
+                _uriset = webpagedataextractaction.UriSet;
+                _findrulechain = webpagedataextractaction.RawFindRuleChain;
+                _targetdata = webpagedataextractaction.TargetData;
+                _nextpagelinkfindrulechain = webpagedataextractaction.PagingLinkFindRuleChain;
                 webUriSetCtrl1.Display(webpagedataextractaction.UriSet);
                 designTargetRawDataFindRulesCtrl1.Display(webpagedataextractaction.RawFindRuleChain);
                 designTargetDataCtrl1.Display(webpagedataextractaction.TargetData);

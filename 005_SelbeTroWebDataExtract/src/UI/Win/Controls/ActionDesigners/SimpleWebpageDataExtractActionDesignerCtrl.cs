@@ -81,10 +81,9 @@ namespace SelbeTro.WebDataExtract.UI.Win.Controls.ActionDesigners
 
         private void HandleTargetDataDesignUpdatedEvent(object sender, TargetDataDesignUpdatedEventArgs e)
         {
-            // Target data from the helper is taken only when none is set yet; an existing entity
-            // is kept.
-            if (_targetdata == null)
-                _targetdata = _designHelper.TargetData;
+            // Target data from the helper is taken with the rule chain below, so the two always
+            // match.
+            _targetdata = _designHelper.TargetData;
 
             // The rule chain is always replaced by the helper's, discarding one entered in the
             // rules editor.
@@ -299,6 +298,10 @@ namespace SelbeTro.WebDataExtract.UI.Win.Controls.ActionDesigners
             if (action != null && action is SimpleWebpageDataExtractAction)
             {
                 SimpleWebpageDataExtractAction webaction = (action as SimpleWebpageDataExtractAction);
+                // The fields are filled too, so a part left unchanged keeps the action's value.
+                this._uriset = webaction.UriSet;
+                this._findrulechain = webaction.RawFindRuleChain;
+                this._targetdata = webaction.TargetData;
                 this.webUriSetCtrl1.Display(webaction.UriSet);
                 this.designTargetRawDataFindRulesCtrl1.Display(webaction.RawFindRuleChain);
                 this.designTargetDataCtrl1.Display(webaction.TargetData);
