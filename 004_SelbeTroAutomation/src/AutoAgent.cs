@@ -48,7 +48,8 @@ namespace SelbeTro.Automation
 		/// </summary>
 		public PlanExecutor[] LastExecutors
         {
-			get { return _lastexecutors.ToArray(); }
+			// The list is locked, since timer ticks change it on a pool thread.
+			get { lock (_lastexecutors) return _lastexecutors.ToArray(); }
         }
 
 		/// <summary>
@@ -192,7 +193,7 @@ namespace SelbeTro.Automation
 				// The timer is closed first so no new OnTimer run starts while executors are being
 				// stopped.
 				_timer.Close();
-				foreach (PlanExecutor executor in _lastexecutors)
+				foreach (PlanExecutor executor in LastExecutors)
 				{
 					if (executor.IsRunning)
 					{
@@ -274,7 +275,7 @@ namespace SelbeTro.Automation
         public void OnTimer(object source, ElapsedEventArgs e)
 		{
             // LastExecutors reflects only the most recent tick.
-            _lastexecutors.Clear();
+            lock (_lastexecutors) _lastexecutors.Clear();
 
             Plan[] currentplans = GetCurrentTimeMetPlans();
 
@@ -286,7 +287,7 @@ namespace SelbeTro.Automation
                 {
                     // A failure is logged per plan, so the other due plans still run.
                     executor = new PlanExecutor(plan, new AutomationLoggerPlanExecuteObserver(plan));
-					_lastexecutors.Add(executor);
+					lock (_lastexecutors) _lastexecutors.Add(executor);
                     executor.Execute();
                 }
                 catch (Exception iex)

@@ -83,6 +83,8 @@ namespace SelbeTro.Tests
             string dir = TestSupport.NewTempDir();
             Run(new StoreDataInTextFileAction(new RepositoryProfile("FileSystem", dir, "goods.txt"), ";"), Goods());
             Assert.Equal("red apple;1.5\r\ngreen apple;2\r\nred cherry;7.25\r\n", File.ReadAllText(Path.Combine(dir, "goods.txt")));
+            Run(new StoreDataInTextFileAction(Path.Combine(dir, "plain.txt"), ";"), Goods());
+            Assert.True(File.Exists(Path.Combine(dir, "plain.txt")));
         }
 
         [Fact]

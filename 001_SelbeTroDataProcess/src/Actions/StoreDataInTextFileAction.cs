@@ -42,7 +42,7 @@ namespace SelbeTro.DataProcess.Actions
         public StoreDataInTextFileAction(string fileName, string colDelimiter)
             : base()
         {
-            _filename = new RepositoryProfile("FileSystem", null, fileName);
+            _filename = new RepositoryProfile("FileSystem", Path.GetDirectoryName(fileName), Path.GetFileName(fileName));
             _coldelimiter = colDelimiter;
         }
 
