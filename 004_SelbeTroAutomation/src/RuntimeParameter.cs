@@ -12,8 +12,8 @@ namespace SelbeTro.Automation
     public class RuntimeParameter : ICloneable
     {
         /// <summary>
-        /// Create(string, string) repeats this pattern as its own literal rather than using this
-        /// constant, so editing the constant does not change how Create matches.
+        /// The direction marker that Create(string, string) reads: %I%, %O% or %B%, optionally with
+        /// ":keyword".
         /// </summary>
         public const string REG_EXP = "^%([A-Z])(:([A-Za-z]+))?%";
 
@@ -168,9 +168,9 @@ namespace SelbeTro.Automation
 
         public static RuntimeParameter Create(string name, string valuestring)
         {
-            if (Regex.IsMatch(valuestring, @"^%([A-Z])(:([A-Za-z]+))?%"))
+            if (Regex.IsMatch(valuestring, REG_EXP))
             {
-                Match result = Regex.Match( valuestring, @"^%([A-Z])(:([A-Za-z]+))?%" );
+                Match result = Regex.Match( valuestring, REG_EXP );
 
                 RuntimeParameter param = null;
                 // Only %I%, %O% or %B%, each optionally with ":keyword" (as in %I:Url%), sets

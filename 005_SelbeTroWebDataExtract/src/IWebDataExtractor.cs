@@ -261,8 +261,8 @@ namespace SelbeTro.WebDataExtract {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         protected bool Match(IfacesEnumsStructsClasses.IHTMLElement element) {
             // The tag test runs first and && short-circuits, so the regex is evaluated only for
-            // elements with the right tag and some inner HTML. IsMatch finds the pattern anywhere in the inner HTML
-            // unless the pattern is anchored.
+            // elements with the right tag and some inner HTML. IsMatch finds the pattern anywhere
+            // in the inner HTML unless the pattern is anchored.
             this._isfound = ((!this.HasExpectedTag || Html.HtmlHelper.TagEquals(element.tagName, this._expectedtag))
                             && element.innerHTML != null && System.Text.RegularExpressions.Regex.IsMatch(element.innerHTML, this._regx));
             return this._isfound;

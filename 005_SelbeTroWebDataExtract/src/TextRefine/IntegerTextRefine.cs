@@ -14,7 +14,7 @@ namespace SelbeTro.WebDataExtract.TextRefine
         /// </summary>
         public string Refine(string raw)
         {
-            var m = Regex.Match(raw, @"[+-]?\d+[,\d]*");
+            var m = Regex.Match(raw, REGX_INT);
             return m.Value;
         }
     }
