@@ -18,8 +18,8 @@ namespace SelbeTro.DataProcess
         /// <summary>
         /// The same path is both read from and saved back to in Close.
         /// </summary>
-        string _destexcelfile;
-        string _destsheet;
+        string _sourceexcelfile;
+        string _sourcesheet;
 
         Application _app;
         Workbook _workbook;
@@ -37,25 +37,25 @@ namespace SelbeTro.DataProcess
         }
         public ReadFromExcelDataTableProcess(string excelfile,string sheet)
         {
-            _destexcelfile = excelfile;
-            _destsheet = sheet;
+            _sourceexcelfile = excelfile;
+            _sourcesheet = sheet;
         }
         #endregion
 
         #region 读取属性
         public string SourceExcelFile
         {
-            get { return _destexcelfile; }
+            get { return _sourceexcelfile; }
         }
         public string SourceSheet
         {
-            get { return _destsheet; }
+            get { return _sourcesheet; }
         }
-        public bool HasDestSheetSpecified
+        public bool HasSourceSheetSpecified
         {
             get
             {
-                return !string.IsNullOrEmpty(_destsheet);
+                return !string.IsNullOrEmpty(_sourcesheet);
             }
         }
         #endregion
@@ -80,7 +80,7 @@ namespace SelbeTro.DataProcess
             this.Open();
 
             // A missing named sheet is created; without a name, the first sheet is used.
-            Worksheet sheet=this.HasDestSheetSpecified? this.GetWorkSheet(_destsheet, true):this.GetWorkSheet();
+            Worksheet sheet=this.HasSourceSheetSpecified? this.GetWorkSheet(_sourcesheet, true):this.GetWorkSheet();
 
             this.Read(sheet, data);
 
@@ -160,19 +160,19 @@ namespace SelbeTro.DataProcess
                 _app.DisplayInfoWindow = false;
                 _app.DisplayAlerts = false;
 
-                _workbook = _app.Workbooks.Open(_destexcelfile, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value,
+                _workbook = _app.Workbooks.Open(_sourceexcelfile, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value,
                    Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value);
             }
             catch (Exception e)
             {
-                throw new DataTableProcessFailedException(this, "Excel 打开不成功!", "Excel 打开时出现异常, 路径是:" + this._destexcelfile,e);
+                throw new DataTableProcessFailedException(this, "Excel 打开不成功!", "Excel 打开时出现异常, 路径是:" + this._sourceexcelfile,e);
             }
         }
         private void Close()
         {
             try
             {
-                _workbook.SaveAs(_destexcelfile, Missing.Value, Missing.Value, Missing.Value, Missing.Value,
+                _workbook.SaveAs(_sourceexcelfile, Missing.Value, Missing.Value, Missing.Value, Missing.Value,
                                     Missing.Value, XlSaveAsAccessMode.xlExclusive, Missing.Value, Missing.Value, Missing.Value,
                 Missing.Value, Missing.Value);
                 _workbook.Close(null, null, null);

@@ -73,7 +73,7 @@ namespace SelbeTro.DataProcess.Actions
                 throw new ActionFailedException(this, "Fail to read input data.", "Failed to run the action.", e);
             }
 
-            // Check if the actor is not null
+            // Check if the target file is set
             if (_filename == null)
                 throw new ActionFailedException(this, "The file name is empty.", "Failed to run the action.");
 
@@ -133,10 +133,10 @@ namespace SelbeTro.DataProcess.Actions
         {
             if (_filename == null)
             {
-                string actor = HasRuntimeParameter("content") ? (string)GetRuntimeParameter("content") : (string)_context.Read("actor");
+                string target = HasRuntimeParameter("content") ? (string)GetRuntimeParameter("content") : (string)_context.Read("actor");
 
                 // get repository profile
-                _filename = RepositoryProfile.FromString(actor);
+                _filename = RepositoryProfile.FromString(target);
             }
 
             // read column delimiter
@@ -175,7 +175,7 @@ namespace SelbeTro.DataProcess.Actions
                 // parameters
                 List<RuntimeParameter> paramList = new List<RuntimeParameter>();
 
-                // add actor
+                // add target file
                 paramList.Add(new RuntimeParameter("content", _filename.ToXml()));
                 paramList.Add(new RuntimeParameter("colDelimiter", _coldelimiter));
 
@@ -192,7 +192,7 @@ namespace SelbeTro.DataProcess.Actions
         {
             int count = 0;
 
-            // actor
+            // target file
             if (HasParameter("content"))
             {
                 _filename = RepositoryProfile.FromXml(GetParameter("content") as string);
