@@ -20,7 +20,7 @@ namespace SelbeTro.Common.Repository
         private string _sheet;
         private IRepositoryAttributeInject _inject = null;
 
-        public RepositoryProfile(string container, string sheet) : this("file/xml", container, sheet)
+        public RepositoryProfile(string container, string sheet) : this(DEFAULT_TYPE, container, sheet)
         {
         }
 
@@ -36,7 +36,7 @@ namespace SelbeTro.Common.Repository
         }
 
         public string Type {
-            get { return !string.IsNullOrEmpty(this._type) ? _type : "file/xml"; }
+            get { return !string.IsNullOrEmpty(this._type) ? _type : DEFAULT_TYPE; }
         }
 
         public string MainType
