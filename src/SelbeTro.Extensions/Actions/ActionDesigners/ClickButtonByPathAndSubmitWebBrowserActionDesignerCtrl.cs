@@ -56,10 +56,7 @@ namespace SelbeTro.Extensions.Actions.ActionDesigners
         /// </summary>
         public IAction GetDesignedAction()
         {
-            ClickButtonByPathAndSubmitWebBrowserAction action =
-                new ClickButtonByPathAndSubmitWebBrowserAction(designTargetRawDataFindRulesCtrl1.RuleChain);
-
-            return action;
+            return new ClickButtonByPathAndSubmitWebBrowserAction(designTargetRawDataFindRulesCtrl1.RuleChain);
         }
 
         public void Create()

@@ -53,10 +53,7 @@ namespace SelbeTro.Extensions.Actions.ActionDesigners
         /// </summary>
         public IAction GetDesignedAction()
         {
-            SubmitFormByPathWebBrowserAction action =
-                new SubmitFormByPathWebBrowserAction(designTargetRawDataFindRulesCtrl1.RuleChain);
-
-            return action;
+            return new SubmitFormByPathWebBrowserAction(designTargetRawDataFindRulesCtrl1.RuleChain);
         }
 
         public void Create()
