@@ -251,8 +251,8 @@ namespace SelbeTro.Automation
             // is. Otherwise 1 s is added before the whole-ms division, so the timer fires after
             // the target, e.g. 50,000,005 ticks gives 6000 ms.
             long ticks = nexttime.Ticks - DateTime.Now.Ticks;
-            if (ticks % 10000 == 0) ResetTimer((double)(ticks / 10000));
-            else ResetTimer((double)((ticks + 10000000) / 10000));
+            if (ticks % TimeSpan.TicksPerMillisecond == 0) ResetTimer(ticks / TimeSpan.TicksPerMillisecond);
+            else ResetTimer((ticks + TimeSpan.TicksPerSecond) / TimeSpan.TicksPerMillisecond);
         }
 
 		private void ResetTimer(double interval)

@@ -115,8 +115,7 @@ namespace SelbeTro.Automation
         /// </summary>
         public object Clone()
         {
-            RuntimeParameter newp = new RuntimeParameter(Name,Value,this.ParameterDirection,KeyWord);
-            return newp;
+            return new RuntimeParameter(Name,Value,this.ParameterDirection,KeyWord);
         }
 
         public override string ToString()

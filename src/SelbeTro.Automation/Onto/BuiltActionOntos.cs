@@ -36,19 +36,19 @@ namespace SelbeTro.Automation.Onto
         }
         private void Build()
         {
-            ActionOnto aa = new ActionOnto(typeof(SelbeTro.Automation.Actions.ExecuteExternalActionAction));
-            aa.AppendParameter(new ParameterOnto("ActionType", string.Empty));
-            aa.AppendParameter(new ParameterOnto("DllFile", string.Empty));
-            _builts.Add(aa);
+            ActionOnto executeExternal = new ActionOnto(typeof(SelbeTro.Automation.Actions.ExecuteExternalActionAction));
+            executeExternal.AppendParameter(new ParameterOnto("ActionType", string.Empty));
+            executeExternal.AppendParameter(new ParameterOnto("DllFile", string.Empty));
+            _builts.Add(executeExternal);
 
-            ActionOnto ab = new ActionOnto(typeof(SelbeTro.Automation.Actions.StoreContextOutputAsAction));
-            ab.AppendParameter(new ParameterOnto("NewNameInContext", string.Empty));
-            ab.AppendParameter(new ParameterOnto("AllowOverWrite", ExecutionContext.DEFAULT_ITEM_NAME));
-            _builts.Add(ab);
+            ActionOnto storeOutput = new ActionOnto(typeof(SelbeTro.Automation.Actions.StoreContextOutputAsAction));
+            storeOutput.AppendParameter(new ParameterOnto("NewNameInContext", string.Empty));
+            storeOutput.AppendParameter(new ParameterOnto("AllowOverWrite", ExecutionContext.DEFAULT_ITEM_NAME));
+            _builts.Add(storeOutput);
 
-            ActionOnto ac = new ActionOnto(typeof(SelbeTro.Automation.Actions.SequenceBatchAction));
-            ac.AppendParameter(new ParameterOnto("NewNameInContext", string.Empty));
-            _builts.Add(ac);
+            ActionOnto sequenceBatch = new ActionOnto(typeof(SelbeTro.Automation.Actions.SequenceBatchAction));
+            sequenceBatch.AppendParameter(new ParameterOnto("NewNameInContext", string.Empty));
+            _builts.Add(sequenceBatch);
         }
 
         public void Register(ActionOnto ao)
