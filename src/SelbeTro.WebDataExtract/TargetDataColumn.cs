@@ -28,7 +28,7 @@ namespace SelbeTro.WebDataExtract
         private Type _datatype;
         private NodeSelectIndicator _indicator;
 
-        private string _textFefiner;
+        private string _textRefiner;
 
         public string ColumnName
         {
@@ -76,13 +76,13 @@ namespace SelbeTro.WebDataExtract
 
         public string TextRefinerName
         {
-            get { return _textFefiner; }
-            set { _textFefiner = value; }
+            get { return _textRefiner; }
+            set { _textRefiner = value; }
         }
 
         public bool HasTextRefiner
         {
-            get { return !string.IsNullOrEmpty(_textFefiner); }
+            get { return !string.IsNullOrEmpty(_textRefiner); }
         }
 
         public TargetDataColumn(string colnm)
@@ -116,7 +116,7 @@ namespace SelbeTro.WebDataExtract
         {
             TargetDataColumn newcol = new TargetDataColumn(this._colnm, this._caption, this._datatype);
             newcol._indicator = this._indicator;
-            newcol._textFefiner = this._textFefiner;
+            newcol._textRefiner = this._textRefiner;
             return newcol;
         }
 

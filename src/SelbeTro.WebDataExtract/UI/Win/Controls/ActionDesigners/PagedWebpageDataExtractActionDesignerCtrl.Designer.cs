@@ -203,7 +203,7 @@ namespace SelbeTro.WebDataExtract.UI.Win.Controls.ActionDesigners
             this.designWebpagePagingCtrl1.RuleString = "";
             this.designWebpagePagingCtrl1.Size = new System.Drawing.Size(441, 358);
             this.designWebpagePagingCtrl1.TabIndex = 5;
-            this.designWebpagePagingCtrl1.Leave += new System.EventHandler(this.designWebpagePagingCtrl1_Leave_1);
+            this.designWebpagePagingCtrl1.Leave += new System.EventHandler(this.designWebpagePagingCtrl1_Leave);
             // 
             // designTargetRawDataFindRulesCtrl1
             // 
@@ -213,7 +213,7 @@ namespace SelbeTro.WebDataExtract.UI.Win.Controls.ActionDesigners
             this.designTargetRawDataFindRulesCtrl1.RuleString = "";
             this.designTargetRawDataFindRulesCtrl1.Size = new System.Drawing.Size(441, 358);
             this.designTargetRawDataFindRulesCtrl1.TabIndex = 1;
-            this.designTargetRawDataFindRulesCtrl1.Leave += new System.EventHandler(this.designTargetRawDataFindRulesCtrl1_Leave_1);
+            this.designTargetRawDataFindRulesCtrl1.Leave += new System.EventHandler(this.designTargetRawDataFindRulesCtrl1_Leave);
             // 
             // webUriSetCtrl1
             // 

@@ -201,7 +201,7 @@ namespace SelbeTro.WebDataExtract.UI.Win.Controls.ActionDesigners
             picSetDataSturctStatus.Visible = _targetdata != null;
         }
 
-        private void designTargetRawDataFindRulesCtrl1_Leave_1(object sender, EventArgs e)
+        private void designTargetRawDataFindRulesCtrl1_Leave(object sender, EventArgs e)
         {
             try
             {
@@ -211,7 +211,7 @@ namespace SelbeTro.WebDataExtract.UI.Win.Controls.ActionDesigners
             picSetRawFindRuleStatus.Visible = _findrulechain != null;
         }
 
-        private void designWebpagePagingCtrl1_Leave_1(object sender, EventArgs e)
+        private void designWebpagePagingCtrl1_Leave(object sender, EventArgs e)
         {
             try
             {
