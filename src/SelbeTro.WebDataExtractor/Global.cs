@@ -93,7 +93,7 @@ namespace SelbeTro.WebDataExtractor
 		}
 
 		/// <summary>
-		/// Product name shown to users; the splash text in Program repeats the same string.
+		/// Product name shown to users; Program shows it on the splash.
 		/// </summary>
 		public const string MODULE_NAME = "SelbeTro Web Data Extractor";
 

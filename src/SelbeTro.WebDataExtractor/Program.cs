@@ -18,7 +18,7 @@ namespace SelbeTro.WebDataExtractor
 			Application.EnableVisualStyles();
 			Application.SetCompatibleTextRenderingDefault(false);
 			SplashScreen.Instance.Font = new Font("Microsoft Sans Serif", 11.75f, FontStyle.Regular, GraphicsUnit.Point, 0);
-			SplashScreen.Instance.Text = "SelbeTro Web Data Extractor";
+			SplashScreen.Instance.Text = Global.MODULE_NAME;
 			SplashScreen.SetBackgroundImage(Resource1.selbetro_splash);
 			SplashScreen.BeginDisplay();
 			Thread.Sleep(1000);
