@@ -26,13 +26,11 @@ namespace SelbeTro.WebService.Client {
             byte[] data = Convert.FromBase64String( base64str.Substring( pos + 1 ) );
             MemoryStream buf = new MemoryStream( data, 0, len );
 
-            BinaryFormatter _FormatterA = new BinaryFormatter();
+            BinaryFormatter formatter = new BinaryFormatter();
             // Only plain values of the core library (strings, numbers, dates, arrays of them)
             // are read back; any other type in the payload is refused.
-            _FormatterA.Binder = new PlainValueBinder();
-            Object obj = _FormatterA.Deserialize( buf );
-
-            return obj;
+            formatter.Binder = new PlainValueBinder();
+            return formatter.Deserialize( buf );
         }
 
         public static Image ToImage( string base64str ) {
