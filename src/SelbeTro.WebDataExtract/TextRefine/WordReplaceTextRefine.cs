@@ -16,15 +16,15 @@ namespace SelbeTro.WebDataExtract.TextRefine
                 throw new ArgumentException("Replacement word cannot be empty!");
 
             // format is:  old-word=>new-word;
-            string[] array = replacestr.Split(new string[] { "=>" }, StringSplitOptions.None);
+            string[] pair = replacestr.Split(new string[] { "=>" }, StringSplitOptions.None);
             // "a=>b" gives old "a", new "b"; with no "=>" or more than one, the whole string is
             // removed.
-            if (array.Length == 2)
+            if (pair.Length == 2)
             {
-                if (string.IsNullOrEmpty(array[0]))
+                if (string.IsNullOrEmpty(pair[0]))
                     throw new ArgumentException("Replacement word cannot be empty!");
-                _old = array[0];
-                _new = array[1];
+                _old = pair[0];
+                _new = pair[1];
             }
             else
             {
